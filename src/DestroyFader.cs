@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DestroyFader : MonoBehaviour {
+
+	public DestroyFader()
+	{
+
+	}
+
+	/// <summary>
+	/// Destroys the whole GameObject, not just this component.
+	/// </summary>
+	public void DestroyFadingObj () {
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,106 @@
+using CI.QuickSave;
+using LitJson;
+using UnityEngine.UI;
+using UnityEngine;
+
+/// <summary>
+/// Drags a piece with the pointer. Dropping it on an object with the same name locks it there.
+/// </summary>
+public class movepiece1 : MonoBehaviour
+{
+    private string check = string.Empty;
+    private string hor = string.Empty;
+    private GameObject other;
+    private Vector3 poss;
+    private Vector3 scale;
+    private bool test;
+    private bool fillamount;
+    float tme;
+    private static int b = 0;
+    public Image[] line;
+    string status = "idle";
+    private static int a = 0;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        test = true;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (status == "pickedup")
+        {
+            Vector2 mouse = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            Vector2 npos = Camera.main.ScreenToWorldPoint(mouse);
+            transform.position = npos;
+        }
+
+
+        if (Input.GetKeyUp(KeyCode.Mouse0) && status == "pickedup")
+        {
+            print(fillamount);
+            test = true;
+            transform.localScale = scale;
+            check = "y";
+            status = "idle";
+            if (other.gameObject.name == gameObject.name)
+            {
+                // Runs within a single frame, so the line shows full at once.
+                while (line[0].fillAmount < 1f)
+                {
+                    line[0].fillAmount += Time.deltaTime;
+                }
+
+                // With both colliders off, OnMouseDown no longer fires for this piece.
+                status = "locked";
+                check = "n";
+                // Static, so it is shared by all pieces and survives scene reloads.
+                b += 1;
+                print("match");
+                transform.position = other.gameObject.transform.position;
+
+                other.GetComponent<BoxCollider2D>().enabled = false;
+                GetComponent<BoxCollider2D>().enabled = false;
+            }
+
+            fillamount = false;
+            if (other.gameObject.name != gameObject.name)
+            {
+                print("hello");
+                // Returns the piece to where it was picked up.
+                transform.position = poss;
+            }
+        }
+    }
+
+    void OnTriggerStay2D(Collider2D col)
+    {
+        print("hi");
+        other = col.gameObject;
+    }
+
+
+    void OnMouseDown()
+    {
+        // Taps are ignored while a dialogue is open.
+        if (AppController._isDialogue == false)
+        {
+            if (test)
+            {
+                // Scale and position are saved so the drop can restore them.
+                scale = transform.localScale;
+                transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+                poss = transform.position;
+                status = "pickedup";
+                check = "n";
+                test = false;
+                // Draws above other sprites while dragged. Nothing resets it.
+                GetComponent<SpriteRenderer>().sortingOrder = 10;
+            }
+        }
+    }
+
+
+    }

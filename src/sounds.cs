@@ -1,0 +1,184 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same round logic as shapes, for matching sounds: four distinct buttons out of fourteen in
+/// shuffled slots. A correct pick reloads the "sounds" scene.
+/// </summary>
+public class sounds : MonoBehaviour
+{
+    /// <summary>
+    /// Set on a correct pick, then polled and cleared by soundsscriptforbool.
+    /// </summary>
+    public static bool screenpanelparticle = false;//declear a varaible screenpanelparticle as boolean also public static so that it can be accessed from any where
+
+    public Image img;//Declare a variable named img of Image datatype
+
+    public Sprite[] sp;//Declare a Sprite datatype variable named sp for storing sprites
+
+    public GameObject[] btn;//Declare a GameObject datatype variable named btn for storing buttons
+
+    public GameObject btnpanel;//Declare a GameObject datatype variable named btnpanel
+
+    /// <summary>
+    /// Index of the target in sp and btn. It is static so soundsscriptforbool can play
+    /// right_audios[s], which must follow sp's order.
+    /// </summary>
+    [HideInInspector]
+    public static int s;
+
+
+    [SerializeField]//this attribute serializes the private variable which normally cannot be seen from inspector window
+    private GameObject handPointer;
+
+    /// <summary>
+    /// Four slot positions in btnpanel's local space. check2 orders them so each slot is used once.
+    /// </summary>
+    private List<Vector3> pos = new List<Vector3>(); //Declared a list of Vector3 datatype named pos for storing 4 values of type vector3
+    /// <summary>
+    /// Four distinct indices 0..13, so btn and sp need at least 14 entries in matching order.
+    /// </summary>
+    private List<int> check = new List<int>(); //Declared a list of int datatype named check for storing 4 values of type int
+    private List<int> check2 = new List<int>(); //Declared a list of int datatype named check2 for storing 4 values of type int
+    /// <summary>
+    /// Prevents repeat picks during the one-second wait before the reload.
+    /// </summary>
+    private bool active = true; //Declared a boolean variable named active
+
+    void Start()
+    {
+        pos.Add(new Vector3(-300.0f, 0, 0));//Declared a list named pos and adding 4 values to it 
+        pos.Add(new Vector3(300.0f, 0, 0));
+        pos.Add(new Vector3(-100, 0, 0));
+        pos.Add(new Vector3(100, 0, 0));
+        initlistfor4Random();//Calling the intlistfor4Random() function for storing random values in check and check2 list
+        instantiate_buttons();//calling the function instantiate_buttons() for instantiating the buttons
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void fun()
+    {
+        GameObject g = EventSystem.current.currentSelectedGameObject; //check the present current game object and store it into Gameobject g
+
+        char[] ch = { '(', ')' };//Declared a char array with charecters ( and ) 
+
+        // For example, "drum(Clone)" yields "drum", "Clone" and "", so str[0] is the name before
+        // the bracket.
+        string[] str = g.name.Split(ch);//Declared a string array which contains the 2 parts of the name of button2 before and after the charecters ( and ) which is stored in the char array
+
+        if (active)// if condition with a boolean variable named active
+        {
+
+            // Only an exact name match between sprite and button counts as correct.
+            if (sp[s].name == str[0])//compares the name of sprite with the name of button and it true executes the continuing statements
+            {
+                screenpanelparticle = true; //If this condition is true the boolean variable screepanelparticle is set to true
+                // Invoke by string depends on the method keeping the name loadlevel.
+                Invoke("loadlevel", 1.0f);//calls the loadlevel function after 1second delay
+                active = false; //If this condition is true the boolean variable active is set to false
+            }
+            else //if any one of the condition is false then executes code  
+            {
+                // active is left true on a wrong pick, so another try is allowed.
+                screenpanelbool = true;// If the condition is false the variable screepanelbool is set to true
+            }
+        }
+    }
+    /// <summary>
+    /// Read and cleared by soundsscriptforbool.
+    /// </summary>
+    public static bool screenpanelbool = false; //decleared a screenpanelbool varaible as public static bool
+
+    private void instantiate_buttons()
+    {
+        // check[3] is one of the four buttons created below, so exactly one button matches the
+        // target.
+        s = check[3];//stores 4th item of the list check into the int variable s
+        img.sprite = sp[check[3]];//Based on s variable value the button corresponing to that sprite is assigned to image.
+
+        for (int i = 0; i < 4; i++)//for loop which continues for 4 times with variable i initialized to 0
+        {
+            // check[i] selects the prefab and check2[i] selects the slot.
+            GameObject temp = Instantiate(btn[check[i]], pos[check2[i]], Quaternion.identity);// creates an instance of  button and positions into random place
+            temp.transform.parent = btnpanel.transform;//Assigns the parent class of button to resective btnpanel
+            // Reparenting preserves world scale, so the local scale is reset.
+            temp.transform.localScale = new Vector3(1, 1, 1);
+            temp.transform.localPosition = pos[check2[i]];
+            // Removes "(Clone)" so this name equals the sprite name for the comparisons.
+            temp.name = btn[check[i]].name; //name is assigned to instantiated grey button
+
+            if (temp.name == img.sprite.name)//we compare the names both instantiated name(temp.name) and image name to see which buttin has image name to tell handpointer to point on it
+            {
+                //instantiating the handpointer
+                GameObject ho = Instantiate(handPointer, this.transform.position, this.transform.rotation);
+                ho.name = "handPointer";
+                ho.transform.parent = temp.transform;
+                // x is centred on the button, while the world y and z are reused as local
+                // coordinates.
+                ho.transform.localPosition = new Vector3(0f, ho.transform.position.y, ho.transform.position.z);
+                ho.transform.localScale = new Vector3(1f, 1f, 1f);
+                ho.transform.localRotation = Quaternion.Euler(0f, 0f, 140.3f);
+                // displaying the hand pointer after some delay.
+                StartCoroutine(DisplayHandPointer(ho));
+            }
+        }
+    }
+    /// <summary>
+    /// Has a visible effect only if the handPointer prefab is inactive. A reload within 4 s ends
+    /// the coroutine.
+    /// </summary>
+    IEnumerator DisplayHandPointer(GameObject obj)
+    {
+        yield return new WaitForSeconds(4f);
+        obj.SetActive(true);
+    }
+
+    private void initlistfor4Random()
+    {
+
+        // Rejection sampling ends because fourteen values fill four places.
+        while (check.Count < 4) //while loop which continues until check list count is 4
+        {
+            // The exclusive upper bound gives 0..13.
+            int i = UnityEngine.Random.Range(0, 14);//generating a random number from 0 to 13 and storing the value into int variable i
+
+            if (!check.Contains(i))
+            //if check list already has a random value as i does not continue execution of code
+            {
+                check.Add(i); // if  the condition is true then add the random value into check list
+
+            }
+        }
+
+        while (check2.Count < 4)//while loop which continues until check2 list count is 4
+        {
+            // With only 0..3 available, the loop stops after each value appears once.
+            int i = UnityEngine.Random.Range(0, 4);//generating a random number from 0 to 3 and storing the value into int variable i
+
+            if (!check2.Contains(i))//if check2 list already has a random value as i does not continue execution of code
+            {
+
+                check2.Add(i); // if  the condition is true then add the random value into check2 list
+            }
+        }
+
+    }
+
+    private void loadlevel() //function named loadlevel
+    {
+        active = true; //set's the active variable to true
+        // Loads a fresh round. The statics s and the flags are overwritten by the next Start or
+        // poll.
+        Application.LoadLevel("sounds");//application loads to the required level 
+    }
+
+}
