@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GoogleMobileAds.Api;
-using VoxelBusters.NativePlugins;
 
 public class Data : MonoBehaviour
 {

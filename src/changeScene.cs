@@ -119,7 +119,7 @@ public class changeScene : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockSeasons") == 0)
         {
-            // StoreIntVal is not set here, so the store opens at whatever page was last set.
+            ScrollSnapRectStore.StoreIntVal = 0;
             Panel.SetActive(true);
         }
         else

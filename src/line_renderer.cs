@@ -43,6 +43,7 @@ public class line_renderer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Integer Random.Range excludes 32, so the index is 0 to 31, matching the 32 colours.
+		ColorInitialize_Fun();
 		random_cologet =Random.Range (0,32);
 		randomColors.Add(random_cologet);
         

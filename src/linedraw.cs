@@ -15,7 +15,7 @@ public class linedraw : MonoBehaviour
     public static Vector3 startPos;
     public static Vector3 finishPos;
 
-    void start()
+    void Start()
     {
         i = 0;
         obj[i].GetComponent<LineRenderer>().enabled =false;

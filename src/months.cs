@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using ImportCSVToInspectorTutorial;
-using CI.QuickSave;
-using LitJson;
 using UnityEngine;
 
 /// <summary>

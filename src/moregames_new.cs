@@ -1,5 +1,3 @@
-using CI.QuickSave;
-using LitJson;
 using UnityEngine;
 
 public class moregames_new : MonoBehaviour {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TerminateScene : MonoBehaviour
+{
+    public static bool isRatus;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class car : MonoBehaviour
+{
+    public static int no;
+}
