@@ -1,0 +1,189 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 26 and 27: paint and tracing, on textures the test makes.</summary>
+public class PaintTests : GameTest
+{
+    private static readonly Color White = Color.white;
+
+    /// <summary>A 64x64 white picture with a black outline column at x = 40; one texture pixel per screen pixel.</summary>
+    private newColoring Picture(GameObject parent = null, bool enabled = true)
+    {
+        MainCamera.orthographicSize = 6.4f;
+        Texture2D texture = new Texture2D(64, 64);
+        texture.SetPixels(Enumerable.Range(0, 64 * 64).Select(i => i % 64 == 40 ? Color.black : White).ToArray());
+        Texture2D brush = new Texture2D(8, 8);
+        brush.SetPixels(Enumerable.Repeat(White, 64).ToArray());
+        return Script<newColoring>("Picture", c =>
+        {
+            c.gameObject.AddComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+            c.gameObject.AddComponent<BoxCollider2D>();
+            c.blankPage = true;
+            c.brushTexture = brush;
+            c.action = newColoring.ACTION.APPEAR;
+            c.workOn = newColoring.WORK_ON.DRAG;
+            c.thisItemSelected = true;
+            c.enabled = enabled;
+        }, parent);
+    }
+
+    [Fact]
+    public void TouchPaintsTheBrushIntoTheCopyAndBlackOutlinesStay()
+    {
+        newColoring picture = Picture();
+        Texture2D copy = picture.maskedSpriteTexture;
+        Assert.Same(copy, picture.GetComponent<SpriteRenderer>().sprite.texture);
+        Assert.Equal(0f, copy.GetPixel(10, 10).a);
+        Assert.Equal(Color.black, copy.GetPixel(40, 10));
+
+        Tap(new Vector3(0.1f, 0.1f, 0));
+        Assert.Equal(Color.blue, copy.GetPixel(38, 38));
+        Assert.Equal(Color.blue, copy.GetPixel(45, 45));
+        Assert.Equal(Color.black, copy.GetPixel(40, 40));
+        Assert.Equal(0f, copy.GetPixel(37, 38).a);
+        Assert.Equal(0f, copy.GetPixel(46, 45).a);
+
+        Stroke(new Vector3(-0.25f, -0.2f, 0), new Vector3(-0.25f, -0.2f, 0), new Vector3(0.25f, -0.2f, 0));
+        Assert.Equal(Color.blue, copy.GetPixel(20, 12));
+        Assert.Equal(Color.blue, copy.GetPixel(32, 12));
+        Assert.Equal(Color.black, copy.GetPixel(40, 12));
+    }
+
+    [Fact]
+    public void SwatchesPickTheColourAndEnableThePictureTheEraserClearsAndDialogsOrOutsideTouchesPaintNothing()
+    {
+        GameObject coloring = Make("Coloring");
+        Make("Other", coloring);
+        newColoring picture = Picture(coloring, enabled: false);
+        Texture2D copy = picture.maskedSpriteTexture;
+        PlayerPrefs.SetInt("image", 1);
+        colorpicker red = Touchable<colorpicker>("Red", new Vector3(2, 4, 0), p => { p.gameObject.AddComponent<SpriteRenderer>().color = Color.red; p.coloring = coloring; });
+        colorpicker rubber = Touchable<colorpicker>("rubber", new Vector3(-2, 4, 0), p => p.coloring = coloring);
+        Tap(new Vector3(0.1f, 0.1f, 0));
+        Assert.Equal(0f, copy.GetPixel(40 - 2, 40).a);
+
+        Tap(new Vector3(2, 4, 0));
+        Assert.True(picture.enabled);
+        Assert.Equal(Color.red, AppControllerNew.c);
+        Tap(new Vector3(0.1f, 0.1f, 0));
+        Assert.Equal(Color.red, copy.GetPixel(42, 42));
+
+        GameObject dialog = Script<dial_check>("Dialog").gameObject;
+        Tap(new Vector3(-0.2f, -0.2f, 0));
+        Assert.Equal(0f, copy.GetPixel(12, 12).a);
+        dialog.SetActive(false);
+        Tap(new Vector3(1.5f, -2f, 0));
+        Assert.Equal(8 * 8 - 8, copy.GetPixels().Count(c => c == Color.red));
+
+        picture.enabled = false;
+        Tap(new Vector3(-2, 4, 0));
+        Assert.True(picture.enabled);
+        Tap(new Vector3(0.1f, 0.1f, 0));
+        Assert.Equal(0f, copy.GetPixel(42, 42).a);
+        Assert.Equal(Color.black, copy.GetPixel(40, 42));
+    }
+
+    /// <summary>A trace: draw is the tracing object itself, its collider a small circle moved dot by dot.</summary>
+    private static GameObject Shape(Vector3 at)
+    {
+        GameObject shape = Make("Shape");
+        shape.AddComponent<SpriteRenderer>();
+        shape.AddComponent<color_assign>();
+        shape.transform.position = at;
+        return shape;
+    }
+
+    [Fact]
+    public void ColOffsetMovesTheTargetDotByDotRestartsOnEarlyLiftAndColoursWhenComplete()
+    {
+        Vector2[] dots = { new Vector2(0, 0), new Vector2(1, 0), new Vector2(2, 0), new Vector2(3, 0) };
+        GameObject shape = Shape(new Vector3(0, 3, 0));
+        GameObject other = Make("Other", null, false);
+        col_offset trace = Script<col_offset>("Trace", t =>
+        {
+            t.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
+            t.draw = t.gameObject;
+            t.color = shape;
+            t.position = dots;
+            t.d = true;
+            t.other = other;
+        });
+        CircleCollider2D target = trace.GetComponent<CircleCollider2D>();
+        Touchable<colorPickerTrac>("Green", new Vector3(-3, -3, 0), p => p.gameObject.AddComponent<SpriteRenderer>().color = Color.green);
+        Tap(new Vector3(-3, -3, 0));
+        Assert.Equal(Color.green, color_assign.myColor);
+
+        Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
+        Assert.Equal(0, col_offset.count);
+        Near(dots[0], target.offset);
+        Assert.False(col_offset.check);
+
+        Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(2, 0, 0));
+        Assert.Equal(Color.green, shape.GetComponent<SpriteRenderer>().color);
+        Assert.True(col_offset.check);
+        Assert.Equal(0, col_offset.count);
+        Assert.True(other.activeSelf);
+    }
+
+    [Fact]
+    public void NewTracingHidesPassedDotsKeepsDoubleProgressAndColoursWhenComplete()
+    {
+        GameObject shape = Shape(new Vector3(0, 3, 0));
+        new_tracing trace = Script<new_tracing>("Trace", t =>
+        {
+            t.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
+            t.gameObject.tag = "double";
+            for (int i = 0; i < 4; i++) Make("Dot" + i, t.gameObject).transform.localPosition = new Vector3(i, 0, 0);
+            t.draw = t.gameObject;
+            t.color = shape;
+        });
+        Frames();
+        Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
+        Assert.Equal(2, trace.count);
+        Assert.False(trace.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(trace.transform.GetChild(1).gameObject.activeSelf);
+
+        trace.tag = "Untagged";
+        Stroke(new Vector3(1, 0, 0));
+        Assert.Equal(0, trace.count);
+        Assert.True(trace.transform.GetChild(0).gameObject.activeSelf);
+        Near(Vector2.zero, trace.GetComponent<Collider2D>().offset);
+
+        Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(2, 0, 0));
+        Assert.True(new_tracing.check);
+        Assert.Equal(new Color(255, 255, 0), shape.GetComponent<SpriteRenderer>().color);
+        Assert.DoesNotContain(trace.transform.Cast<Transform>(), dot => dot.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TracingColorKeepsOnlyTheBlackOutlineAndLinedrawDrawsAndHidesItsLine()
+    {
+        Color marked = new Color(0.7647059f, 0.9137255f, 0.9843137f, 1);
+        Texture2D texture = new Texture2D(3, 1);
+        texture.SetPixels(new[] { Color.black, marked, White });
+        tracing_color outline = Script<tracing_color>("Outline", t =>
+            t.gameObject.AddComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, 3, 1), new Vector2(0.5f, 0.5f)));
+        Sprite masked = outline.GetComponent<SpriteRenderer>().sprite;
+        Assert.Equal(27f, masked.pixelsPerUnit);
+        Assert.Equal(new[] { 1f, 0f, 0f }, masked.texture.GetPixels().Select(c => c.a));
+        Assert.Equal(Color.black, masked.texture.GetPixel(0, 0));
+
+        LineRenderer line = Make("Line").AddComponent<LineRenderer>();
+        linedraw draw = Touchable<linedraw>("Dot", new Vector3(-1, -1, 0), l => l.obj = new[] { line });
+        Frames();
+        Assert.False(line.enabled);
+        EngineHost.Press(EngineHost.ScreenOf(new Vector3(-1, -1, 0)));
+        Frames();
+        EngineHost.Drag(EngineHost.ScreenOf(new Vector3(2, 1, 0)));
+        Frames();
+        Assert.True(line.enabled);
+        Near(new Vector3(-1, -1, 0), line.GetPosition(0));
+        Near(new Vector2(2, 1), (Vector2)line.GetPosition(1));
+        Assert.Equal(0.3f, line.startWidth);
+        EngineHost.Release(EngineHost.ScreenOf(new Vector3(2, 1, 0)));
+        Frames();
+        Assert.Equal(0f, line.startWidth);
+        Assert.False(linedraw.dragging);
+    }
+}
