@@ -14,7 +14,7 @@ namespace UnityEngine
         private static List<GameObject> s_Objects = new List<GameObject>();
         private static List<Component> s_Components = new List<Component>();
         private static List<Coroutine> s_Coroutines = new List<Coroutine>();
-        private static List<(MonoBehaviour owner, string method, float due)> s_Invokes = new List<(MonoBehaviour, string, float)>();
+        private static List<(MonoBehaviour owner, string method, double due)> s_Invokes = new List<(MonoBehaviour, string, double)>();
         private static List<Object> s_DestroyQueue = new List<Object>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static readonly HashSet<(Collider2D, Collider2D)> s_Touching = new HashSet<(Collider2D, Collider2D)>();
@@ -33,7 +33,7 @@ namespace UnityEngine
             s_Objects = new List<GameObject>();
             s_Components = new List<Component>();
             s_Coroutines = new List<Coroutine>();
-            s_Invokes = new List<(MonoBehaviour, string, float)>();
+            s_Invokes = new List<(MonoBehaviour, string, double)>();
             s_DestroyQueue = new List<Object>();
             s_Touching.Clear();
             s_MouseTarget = null;
@@ -183,14 +183,14 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            s_Invokes.Add((owner, method, Time.time + time));
+            s_Invokes.Add((owner, method, Time.Now + time));
         }
 
         private static void RunInvokes()
         {
             foreach (var inv in s_Invokes.ToArray())
             {
-                if (inv.due > Time.time + 1e-5f) continue;
+                if (inv.due > Time.Now + 1e-6) continue;
                 s_Invokes.Remove(inv);
                 if (inv.owner) Send(inv.owner, inv.method);
             }
@@ -223,7 +223,7 @@ namespace UnityEngine
         {
             switch (wait)
             {
-                case float due: return Time.time + 1e-5f >= due;
+                case double due: return Time.Now + 1e-6 >= due;
                 case WWW www: www.Wait(); return true;
                 case AsyncOperation op: return op.isDone;
                 case Coroutine inner: return inner.m_Done;
@@ -243,7 +243,7 @@ namespace UnityEngine
                 if (!more) { co.m_Stack.Pop(); continue; }
                 object current = top.Current;
                 if (current is IEnumerator nested) { co.m_Stack.Push(nested); continue; }
-                co.m_Wait = current is WaitForSeconds w ? (object)(Time.time + w.m_Seconds) : current;
+                co.m_Wait = current is WaitForSeconds w ? (object)(Time.Now + w.m_Seconds) : current;
                 return;
             }
             co.m_Done = true;
@@ -302,9 +302,11 @@ namespace UnityEngine
 
     public static class Time
     {
-        private static float s_Time, s_Delta;
+        private static double s_Time;
+        private static float s_Delta;
         public static float timeScale = 1f;
-        public static float time { get { return s_Time; } }
+        public static float time { get { return (float)s_Time; } }
+        internal static double Now { get { return s_Time; } }
         public static float deltaTime { get { return s_Delta; } }
         public static float unscaledDeltaTime { get; private set; }
 
