@@ -52,7 +52,7 @@ public class HouseAdTests : GameTest
         Assert.Equal(2, CrossPromotion.totalInterstitialLinks);
         Assert.Equal(3, ((Sprite)CrossPromotion.interstitalLinks[0]).texture.width);
         Assert.Equal(4, ((Sprite)CrossPromotion.interstitalLinks[1]).texture.height);
-        Assert.Equal(new Color(0, 0, 1, 1), ((Sprite)CrossPromotion.interstitalLinks[1]).texture.GetPixel(1, 3));
+        Assert.Equal(new Color(0, 0, 1, 1), Pixel(((Sprite)CrossPromotion.interstitalLinks[1]).texture, 1, 3));
         Assert.Equal("1", PlayerPrefs.GetString("CPF"));
         Assert.Equal(3, promo.bannerImage.sprite.texture.width);
 

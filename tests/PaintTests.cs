@@ -34,20 +34,20 @@ public class PaintTests : GameTest
         newColoring picture = Picture();
         Texture2D copy = picture.maskedSpriteTexture;
         Assert.Same(copy, picture.GetComponent<SpriteRenderer>().sprite.texture);
-        Assert.Equal(0f, copy.GetPixel(10, 10).a);
-        Assert.Equal(Color.black, copy.GetPixel(40, 10));
+        Assert.Equal(0f, Pixel(copy, 10, 10).a);
+        Assert.Equal(Color.black, Pixel(copy, 40, 10));
 
         Tap(new Vector3(0.1f, 0.1f, 0));
-        Assert.Equal(Color.blue, copy.GetPixel(38, 38));
-        Assert.Equal(Color.blue, copy.GetPixel(45, 45));
-        Assert.Equal(Color.black, copy.GetPixel(40, 40));
-        Assert.Equal(0f, copy.GetPixel(37, 38).a);
-        Assert.Equal(0f, copy.GetPixel(46, 45).a);
+        Assert.Equal(Color.blue, Pixel(copy, 38, 38));
+        Assert.Equal(Color.blue, Pixel(copy, 45, 45));
+        Assert.Equal(Color.black, Pixel(copy, 40, 40));
+        Assert.Equal(0f, Pixel(copy, 37, 38).a);
+        Assert.Equal(0f, Pixel(copy, 46, 45).a);
 
         Stroke(new Vector3(-0.25f, -0.2f, 0), new Vector3(-0.25f, -0.2f, 0), new Vector3(0.25f, -0.2f, 0));
-        Assert.Equal(Color.blue, copy.GetPixel(20, 12));
-        Assert.Equal(Color.blue, copy.GetPixel(32, 12));
-        Assert.Equal(Color.black, copy.GetPixel(40, 12));
+        Assert.Equal(Color.blue, Pixel(copy, 20, 12));
+        Assert.Equal(Color.blue, Pixel(copy, 32, 12));
+        Assert.Equal(Color.black, Pixel(copy, 40, 12));
     }
 
     [Fact]
@@ -61,17 +61,17 @@ public class PaintTests : GameTest
         colorpicker red = Touchable<colorpicker>("Red", new Vector3(2, 4, 0), p => { p.gameObject.AddComponent<SpriteRenderer>().color = Color.red; p.coloring = coloring; });
         colorpicker rubber = Touchable<colorpicker>("rubber", new Vector3(-2, 4, 0), p => p.coloring = coloring);
         Tap(new Vector3(0.1f, 0.1f, 0));
-        Assert.Equal(0f, copy.GetPixel(40 - 2, 40).a);
+        Assert.Equal(0f, Pixel(copy, 40 - 2, 40).a);
 
         Tap(new Vector3(2, 4, 0));
         Assert.True(picture.enabled);
         Assert.Equal(Color.red, AppControllerNew.c);
         Tap(new Vector3(0.1f, 0.1f, 0));
-        Assert.Equal(Color.red, copy.GetPixel(42, 42));
+        Assert.Equal(Color.red, Pixel(copy, 42, 42));
 
         GameObject dialog = Script<dial_check>("Dialog").gameObject;
         Tap(new Vector3(-0.2f, -0.2f, 0));
-        Assert.Equal(0f, copy.GetPixel(12, 12).a);
+        Assert.Equal(0f, Pixel(copy, 12, 12).a);
         dialog.SetActive(false);
         Tap(new Vector3(1.5f, -2f, 0));
         Assert.Equal(8 * 8 - 8, copy.GetPixels().Count(c => c == Color.red));
@@ -80,8 +80,8 @@ public class PaintTests : GameTest
         Tap(new Vector3(-2, 4, 0));
         Assert.True(picture.enabled);
         Tap(new Vector3(0.1f, 0.1f, 0));
-        Assert.Equal(0f, copy.GetPixel(42, 42).a);
-        Assert.Equal(Color.black, copy.GetPixel(40, 42));
+        Assert.Equal(0f, Pixel(copy, 42, 42).a);
+        Assert.Equal(Color.black, Pixel(copy, 40, 42));
     }
 
     /// <summary>A trace: draw is the tracing object itself, its collider a small circle moved dot by dot.</summary>
@@ -110,9 +110,9 @@ public class PaintTests : GameTest
             t.other = other;
         });
         CircleCollider2D target = trace.GetComponent<CircleCollider2D>();
-        Touchable<colorPickerTrac>("Green", new Vector3(-3, -3, 0), p => p.gameObject.AddComponent<SpriteRenderer>().color = Color.green);
+        Touchable<colorPickerTrac>("Green", new Vector3(-3, -3, 0), p => p.gameObject.AddComponent<SpriteRenderer>().color = new Color(0, 1, 0, 1));
         Tap(new Vector3(-3, -3, 0));
-        Assert.Equal(Color.green, color_assign.myColor);
+        Assert.Equal(new Color(0, 1, 0, 1), color_assign.myColor);
 
         Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
         Assert.Equal(0, col_offset.count);
@@ -120,7 +120,7 @@ public class PaintTests : GameTest
         Assert.False(col_offset.check);
 
         Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(2, 0, 0));
-        Assert.Equal(Color.green, shape.GetComponent<SpriteRenderer>().color);
+        Assert.Equal(new Color(0, 1, 0, 1), shape.GetComponent<SpriteRenderer>().color);
         Assert.True(col_offset.check);
         Assert.Equal(0, col_offset.count);
         Assert.True(other.activeSelf);
@@ -153,7 +153,7 @@ public class PaintTests : GameTest
         Stroke(new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(2, 0, 0));
         Assert.True(new_tracing.check);
         Assert.Equal(new Color(255, 255, 0), shape.GetComponent<SpriteRenderer>().color);
-        Assert.DoesNotContain(trace.transform.Cast<Transform>(), dot => dot.gameObject.activeSelf);
+        Assert.DoesNotContain(Children(trace.transform), dot => dot.activeSelf);
     }
 
     [Fact]
@@ -167,7 +167,7 @@ public class PaintTests : GameTest
         Sprite masked = outline.GetComponent<SpriteRenderer>().sprite;
         Assert.Equal(27f, masked.pixelsPerUnit);
         Assert.Equal(new[] { 1f, 0f, 0f }, masked.texture.GetPixels().Select(c => c.a));
-        Assert.Equal(Color.black, masked.texture.GetPixel(0, 0));
+        Assert.Equal(Color.black, Pixel(masked.texture, 0, 0));
 
         LineRenderer line = Make("Line").AddComponent<LineRenderer>();
         linedraw draw = Touchable<linedraw>("Dot", new Vector3(-1, -1, 0), l => l.obj = new[] { line });

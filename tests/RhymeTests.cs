@@ -173,7 +173,7 @@ public class RhymeTests : GameTest
         Assert.True(story.activeSelf);
         EngineHost.Run(13f);
         Assert.True(story.transform.GetChild(7).gameObject.activeSelf);
-        Assert.Equal(1, story.transform.Cast<Transform>().Count(c => c.gameObject.activeSelf));
+        Assert.Single(Children(story.transform), c => c.activeSelf);
     }
 
     [Fact]

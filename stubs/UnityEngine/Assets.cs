@@ -10,7 +10,7 @@ using StbImageSharp;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
 
     public class Texture : Object
     {
@@ -28,10 +28,6 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
         internal void Resize(int w, int h) { width = w; height = h; m_Pixels = new Color[w * h]; }
-
-        public Color GetPixel(int x, int y) { return m_Pixels[y * width + x]; }
-
-        public void SetPixel(int x, int y, Color c) { m_Pixels[y * width + x] = c; }
 
         public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 
@@ -57,7 +53,7 @@ namespace UnityEngine
         public void Apply() { }
 
         /// <summary>Decodes PNG or JPEG bytes into this texture, resizing it.</summary>
-        public bool LoadImage(byte[] data)
+        internal bool LoadImage(byte[] data)
         {
             ImageResult img;
             try { img = ImageResult.FromMemory(data, ColorComponents.RedGreenBlueAlpha); }
@@ -138,23 +134,20 @@ namespace UnityEngine
     }
 
     /// <summary>A real GET of an http(s) or file URL.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         private static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         private readonly Task<byte[]> m_Task;
         private string m_Error;
 
-        public WWW(string url) { this.url = url; m_Task = Fetch(url); }
+        public WWW(string url) { m_Task = Fetch(url); }
 
-        public string url { get; private set; }
         public bool isDone { get { return m_Task.IsCompleted; } }
         public string error { get { Wait(); return m_Error; } }
         public byte[] bytes { get { Wait(); return m_Task.IsCompletedSuccessfully ? m_Task.Result : new byte[0]; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
         public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }
-
-        public void Dispose() { }
 
         internal void Wait()
         {

@@ -23,9 +23,6 @@ namespace UnityEngine
         /// <summary>Seconds of one frame when the host runs a span of time.</summary>
         public static float FrameTime = 1f / 60f;
 
-        /// <summary>Messages that threw, as the engine logs them; the frame goes on.</summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
-
         /// <summary>Destroys every object (kept ones too) and clears time, input and pending work: a new start.</summary>
         public static void Reset(string sceneName = "")
         {
@@ -37,7 +34,6 @@ namespace UnityEngine
             s_DestroyQueue = new List<Object>();
             s_Touching.Clear();
             s_MouseTarget = null;
-            Errors.Clear();
             Time.Reset();
             Input.Reset();
             SceneManager.Reset(sceneName);
@@ -136,11 +132,8 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void LogError(Exception e)
-        {
-            Errors.Add(e);
-            Console.Error.WriteLine(e.GetType().Name + ": " + e.Message);
-        }
+        /// <summary>A script that threw is logged, as the engine logs it; the frame goes on.</summary>
+        internal static void LogError(Exception e) { Console.Error.WriteLine(e.GetType().Name + ": " + e.Message); }
 
         private static void Broadcast(string message)
         {
@@ -308,11 +301,9 @@ namespace UnityEngine
         public static float time { get { return (float)s_Time; } }
         internal static double Now { get { return s_Time; } }
         public static float deltaTime { get { return s_Delta; } }
-        public static float unscaledDeltaTime { get; private set; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             s_Delta = dt * timeScale;
             s_Time += s_Delta;
         }
@@ -322,13 +313,12 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323 }
+    public enum KeyCode { None = 0, Escape = 27, Mouse0 = 323 }
 
     public struct Touch
     {
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
     }
 
     public static class Input
@@ -350,7 +340,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down; }
         public static bool GetMouseButton(int button) { return button == 0 && s_Held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_Up; }
-        public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Mouse0 ? s_Down : s_KeysDown.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return key == KeyCode.Mouse0 && s_Up; }
 
         internal static void SetTouch(Vector2 position, TouchPhase phase)

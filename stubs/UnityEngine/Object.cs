@@ -100,8 +100,6 @@ namespace UnityEngine
             EngineHost.Sync(this);
         }
 
-        public bool CompareTag(string tag) { return m_Tag == tag; }
-
         public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
 
         public Component GetComponent(Type type)
@@ -151,7 +149,6 @@ namespace UnityEngine
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
         public T GetComponent<T>() where T : class { return m_GameObject.GetComponent<T>(); }
-        public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 
         internal virtual void OnAdded() { }
     }
@@ -165,11 +162,9 @@ namespace UnityEngine
             get { return m_Enabled; }
             set { if (m_Enabled == value) return; m_Enabled = value; if (this is MonoBehaviour) EngineHost.Sync(m_GameObject); }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.Live; } }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 m_LocalPosition;
         internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -241,8 +236,6 @@ namespace UnityEngine
         {
             m_LocalRotation = m_LocalRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
-
-        public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
         private static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
     }

@@ -134,7 +134,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         private float? m_Aspect;
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         /// <summary>The enabled camera tagged MainCamera.</summary>
@@ -143,7 +142,7 @@ namespace UnityEngine
             get
             {
                 foreach (Component c in EngineHost.Components())
-                    if (c is Camera cam && cam.m_Enabled && cam.gameObject.Live && cam.CompareTag("MainCamera")) return cam;
+                    if (c is Camera cam && cam.m_Enabled && cam.gameObject.Live && cam.tag == "MainCamera") return cam;
                 return null;
             }
         }
@@ -167,7 +166,7 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Vector3.forward); }
     }
 
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3 }
 
     /// <summary>The screen's size is set by the host part.</summary>
     public static class Screen

@@ -24,13 +24,11 @@ namespace UnityEngine
         public int numCapVertices;
         public bool useWorldSpace = true;
 
-        public int positionCount
+        public void SetVertexCount(int count)
         {
-            get { return m_Positions.Count; }
-            set { while (m_Positions.Count < value) m_Positions.Add(Vector3.zero); m_Positions.RemoveRange(value, m_Positions.Count - value); }
+            while (m_Positions.Count < count) m_Positions.Add(Vector3.zero);
+            m_Positions.RemoveRange(count, m_Positions.Count - count);
         }
-
-        public void SetVertexCount(int count) { positionCount = count; }
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
         public Vector3 GetPosition(int index) { return m_Positions[index]; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
