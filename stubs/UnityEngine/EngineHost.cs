@@ -424,7 +424,7 @@ namespace UnityEngine
                 {
                     bool serialized = engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
                     if (t == typeof(Transform) && (f.Name == "m_Parent" || f.Name == "m_Children")) continue;
-                    if (serialized && (f.Attributes & FieldAttributes.NotSerialized) == 0) f.SetValue(to, CopyValue(f.GetValue(from), map));
+                    if (serialized) f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
         }
