@@ -81,8 +81,9 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { s_Objects.Add(go); }
         internal static void Register(Component c) { s_Components.Add(c); }
-        internal static IEnumerable<GameObject> Objects() { return s_Objects.FindAll(o => !o.m_Destroyed); }
-        internal static IEnumerable<Component> Components() { return s_Components.FindAll(c => !c.m_Destroyed); }
+        /// <summary>Live registries: destroying an object removes it from them.</summary>
+        internal static IEnumerable<GameObject> Objects() { return s_Objects; }
+        internal static IEnumerable<Component> Components() { return s_Components; }
 
         /// <summary>Brings every script under go to the state its activity asks for: Awake on first
         /// activation, then OnEnable or OnDisable.</summary>
