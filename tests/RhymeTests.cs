@@ -179,7 +179,9 @@ public class RhymeTests : GameTest
     [Fact]
     public void AnimationEventsCountShowAndHide()
     {
-        car.no = 2;
+        GameObject body = Script<car>("CarBody").gameObject;
+        body.SendMessage("plus");
+        body.SendMessage("plus");
         next_anim carAnim = Script<next_anim>("Car", c => c.gameObject.AddComponent<Animator>());
         GameObject book = Make("Book", null, false);
         tower_next tower = Script<tower_next>("Tower", t => { t.gameObject.AddComponent<Animator>(); t.book = book; });
