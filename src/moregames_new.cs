@@ -34,8 +34,8 @@ public class moregames_new : MonoBehaviour {
 			}
 			_splitted=true;
 		}
-        // Opens a fixed Play Store publisher search; the built string is only printed.
-        Application.OpenURL("market://search?q=pub:Example+Games+Studio");
+        // Opens the Play Store search for the publisher's games.
+        Application.OpenURL("market://search?q=pub:" + _newString);
         print (_newString);
     }
 }

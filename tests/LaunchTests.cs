@@ -318,10 +318,9 @@ public class LaunchTests : GameTest
         Assert.False(dialog.activeSelf);
         Assert.Equal(1, changeScene.rate_no);
 
-        moregames_new more = Touchable<moregames_new>("More", new Vector3(0, 2, 0), m => m.accountName = "Example Games Studio");
+        moregames_new more = Touchable<moregames_new>("More", new Vector3(0, 2, 0), m => m.accountName = "Tiny Owl Learning");
         Tap(new Vector3(0, 2, 0));
         more.MoreGames();
-        Assert.Equal("market://search?q=pub:Example+Games+Studio", Application.OpenedURL);
-        Assert.Equal("Example+Games+Studio", Get<string>(more, "_newString"));
+        Assert.Equal("market://search?q=pub:Tiny+Owl+Learning", Application.OpenedURL);
     }
 }
