@@ -86,6 +86,7 @@ public class fillwords : MonoBehaviour {
         // This is taken before the removal below, so the pointer removed later is the one on the
         // button that was hinted.
         string pointedName = list [0];
+        int filledBefore = filledCount;
         selected.GetComponent<AudioSource> ().Play ();
         for (int i = 0; i < fill [a1].images.Length; i++) {
             if (active) {
@@ -101,11 +102,15 @@ public class fillwords : MonoBehaviour {
                     if (!fill [a1].images [i].enabled) {
                         fill [a1].images [i].enabled = true;
                         filledCount++;
-                        if (list.Count > 0) {
+                        // Only the first image this tap reveals moves the hint on, so one pointer
+                        // is made however often the letter occurs.
+                        if (list.Count > 0 && filledCount == filledBefore + 1) {
                             GetPointer ();
                         }
                     }
-                    if (fill [a1].images [i].enabled) {
+                    // The hinted pointer is removed only when this tap revealed something, so
+                    // tapping a letter already shown leaves the hint in place.
+                    if (filledCount > filledBefore) {
                         for (int t = 0; t < BtnPannel.transform.childCount; t++) {
                             if (BtnPannel.transform.GetChild (t).name == pointedName) {
                                 btnName = BtnPannel.transform.GetChild (t).gameObject;

@@ -196,6 +196,7 @@ public class QuizTests : GameTest
         Assert.True(images[1].enabled && images[2].enabled);
         Assert.False(images[3].enabled);
         Assert.Equal("handPointer", panel.transform.GetChild(2).GetChild(1).name);
+        Assert.Equal(2, panel.transform.GetChild(2).childCount);
         Click(panel.transform.GetChild(2).gameObject, game.button_check);
         Assert.True(images.All(i => i.enabled));
         Assert.Equal("word" + game.a1, game.audiosource.clip.name);
