@@ -43,7 +43,7 @@ public class movepiece1 : MonoBehaviour
             transform.localScale = scale;
             check = "y";
             status = "idle";
-            if (other.gameObject.name == gameObject.name)
+            if (other != null && other.gameObject.name == gameObject.name)
             {
                 // Runs within a single frame, so the line shows full at once.
                 while (line[0].fillAmount < 1f)
@@ -64,7 +64,7 @@ public class movepiece1 : MonoBehaviour
             }
 
             fillamount = false;
-            if (other.gameObject.name != gameObject.name)
+            if (other == null || other.gameObject.name != gameObject.name)
             {
                 print("hello");
                 // Returns the piece to where it was picked up.
@@ -77,6 +77,12 @@ public class movepiece1 : MonoBehaviour
     {
         print("hi");
         other = col.gameObject;
+    }
+
+    // A place the piece has left no longer counts as the one it is dropped on.
+    void OnTriggerExit2D(Collider2D col)
+    {
+        if (other == col.gameObject) other = null;
     }
 
 

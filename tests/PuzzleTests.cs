@@ -247,6 +247,10 @@ public class PuzzleTests : GameTest
         Near(new Vector3(0, -3, 0), piece.transform.position);
         Assert.Equal(0f, line.fillAmount);
 
+        Stroke(new Vector3(0, -3, 0), right.transform.position, right.transform.position, right.transform.position, new Vector3(-1, 0, 0), new Vector3(-1, 0, 0));
+        Near(new Vector3(0, -3, 0), piece.transform.position);
+        Assert.True(right.GetComponent<BoxCollider2D>().enabled);
+
         Stroke(new Vector3(0, -3, 0), new Vector3(1, 0, 0), new Vector3(2.2f, 2, 0), new Vector3(2.2f, 2, 0));
         Near(right.transform.position, piece.transform.position);
         Assert.True(line.fillAmount >= 1f);
