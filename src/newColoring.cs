@@ -147,7 +147,7 @@ public class newColoring : MonoBehaviour
 				originalSprite.rect, new Vector2(0.5f, 0.5f), 100);
 		}
 	}
-	private void FixedUpdate()
+	private void Update()
 	{
 		// Nothing is painted while a dialog is open.
 		if (Utility.isTouched() && !AppControllerNew._isDialog)
@@ -313,9 +313,9 @@ public class newColoring : MonoBehaviour
 			}
 			else if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled)
 			{
-				if (detected)
+				if (detected || started)
 				{
-					if (detected)
+					if (detected || started)
 					{
 						started = false;
 						detected = false;
@@ -437,9 +437,16 @@ public class newColoring : MonoBehaviour
 						}
 						else
 						{
+							paintColor = originalSpriteTexture.GetPixels(with_cent_start,
+								hight_cen_start,
+								_w, _h);
+
 							for (int i = 0; i < paintColor.Length; i++)
 							{
-								paintColor[i].a = 0;
+								if (paintColor[i] != Color.black)
+								{
+									paintColor[i].a = 0;
+								}
 							}
 						}
 					}
@@ -449,6 +456,10 @@ public class newColoring : MonoBehaviour
 						// art is never painted over.
 						if (isColor)
 						{
+							paintColor = originalSpriteTexture.GetPixels(with_cent_start,
+								hight_cen_start,
+								_w, _h);
+
 							for (int i = 0; i < paintColor.Length; i++)
 							{
 								if (paintColor[i] != Color.black)
@@ -483,12 +494,12 @@ public class newColoring : MonoBehaviour
 
 
 
-					// The brush is read from its own origin, using the clipped size. Transparent
-					// brush pixels keep the existing mask, which gives the stroke the brush's
-					// shape.
+					// The brush is read from the part left after clipping, so a stamp cut at the
+					// left or bottom edge keeps its shape. Transparent brush pixels keep the
+					// existing mask, which gives the stroke the brush's shape.
 					Color[]
 						sampleColors1 =
-							brushTexture.GetPixels(0, 0, _w, _h); //the sample texture colors
+							brushTexture.GetPixels(pixWidth, pixHeight, _w, _h); //the sample texture colors
 
 					//keep the existing mask where the sample brush is transparent
 

@@ -310,9 +310,9 @@ public class newColoring1 : MonoBehaviour
 			}
 			else if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled)
 			{
-				if (detected)
+				if (detected || started)
 				{
-					if (detected)
+					if (detected || started)
 					{
 						started = false;
 						detected = false;
@@ -435,9 +435,16 @@ public class newColoring1 : MonoBehaviour
 						}
 						else
 						{
+							paintColor = originalSpriteTexture.GetPixels(with_cent_start,
+								hight_cen_start,
+								_w, _h);
+
 							for (int i = 0; i < paintColor.Length; i++)
 							{
-								paintColor[i].a = 0;
+								if (paintColor[i] != Color.black)
+								{
+									paintColor[i].a = 0;
+								}
 							}
 						}
 					}
@@ -446,6 +453,10 @@ public class newColoring1 : MonoBehaviour
 						// Pure-black pixels are skipped, so the outline is never recoloured.
 						if (isColor)
 						{
+							paintColor = originalSpriteTexture.GetPixels(with_cent_start,
+								hight_cen_start,
+								_w, _h);
+
 							for (int i = 0; i < paintColor.Length; i++)
 							{
 								if (paintColor[i] != Color.black)
@@ -480,12 +491,12 @@ public class newColoring1 : MonoBehaviour
 
 
 
-					// The brush is read from its origin, using the clipped size. Where the brush
-					// is transparent, the existing mask is kept, so the stroke takes the brush's
-					// shape.
+					// The brush is read from the part left after clipping, so a stamp cut at the
+					// left or bottom edge keeps its shape. Where the brush is transparent, the
+					// existing mask is kept, so the stroke takes the brush's shape.
 					Color[]
 						sampleColors1 =
-							brushTexture.GetPixels(0, 0, _w, _h); //the sample texture colors
+							brushTexture.GetPixels(pixWidth, pixHeight, _w, _h); //the sample texture colors
 
 					//keep the existing mask where the sample brush is transparent
 

@@ -263,9 +263,9 @@ public class newColoring33 : MonoBehaviour
 				}
 				else
 				{
-					// The stroke resets only when a touch that painted ends or is cancelled;
-					// otherwise detected is just cleared.
-					if ((Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled) && detected)
+					// The stroke resets when the touch ends or is cancelled, even if a frame held
+					// still cleared detected; otherwise detected is just cleared.
+					if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended || Utility.getTouched_Phase2D(0) == TouchPhase.Canceled)
 					{
 						started = false;
 						detected = false;
@@ -361,10 +361,11 @@ public class newColoring33 : MonoBehaviour
 						}
 						else
 						{
-
+							Painted = originalSpriteTexture.GetPixels(sX, sY, width, height);
 							for (int i = 0; i < Painted.Length; i++)
 							{
-								Painted[i].a = 0f;
+								if (Painted[i] != Color.black)
+									Painted[i].a = 0f;
 
 
 							}
@@ -377,11 +378,10 @@ public class newColoring33 : MonoBehaviour
 						if (isColor)
 						{
 
-
+							Painted = originalSpriteTexture.GetPixels(sX, sY, width, height);
 							for (int i = 0; i < Painted.Length; i++)
 							{
-								// In isColor mode, Painted is a fresh array of default clear
-								// colours, so every pixel gets the current colour.
+								// In isColor mode too, black outline pixels keep their colour.
 								if (Painted[i] != Color.black)
 									Painted[i] = AppControllerNew.c;
 

@@ -8,24 +8,28 @@ public class PaintTests : GameTest
     private static readonly Color White = Color.white;
 
     /// <summary>A 64x64 white picture with a black outline column at x = 40; one texture pixel per screen pixel.</summary>
-    private newColoring Picture(GameObject parent = null, bool enabled = true)
+    private newColoring Picture(GameObject parent = null, bool enabled = true) => (newColoring)Picture(typeof(newColoring), parent, enabled);
+
+    /// <summary>The same picture under any of the three colouring scripts, filled as the scene fills it.</summary>
+    private MonoBehaviour Picture(System.Type type, GameObject parent = null, bool enabled = true)
     {
         MainCamera.orthographicSize = 6.4f;
         Texture2D texture = new Texture2D(64, 64);
         texture.SetPixels(Enumerable.Range(0, 64 * 64).Select(i => i % 64 == 40 ? Color.black : White).ToArray());
         Texture2D brush = new Texture2D(8, 8);
         brush.SetPixels(Enumerable.Repeat(White, 64).ToArray());
-        return Script<newColoring>("Picture", c =>
-        {
-            c.gameObject.AddComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-            c.gameObject.AddComponent<BoxCollider2D>();
-            c.blankPage = true;
-            c.brushTexture = brush;
-            c.action = newColoring.ACTION.APPEAR;
-            c.workOn = newColoring.WORK_ON.DRAG;
-            c.thisItemSelected = true;
-            c.enabled = enabled;
-        }, parent);
+        GameObject go = Make("Picture", parent, false);
+        MonoBehaviour c = (MonoBehaviour)go.AddComponent(type);
+        go.AddComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+        go.AddComponent<BoxCollider2D>();
+        Set(c, "blankPage", true);
+        Set(c, "brushTexture", brush);
+        Set(c, "action", System.Enum.Parse(type.GetField("action").FieldType, "APPEAR"));
+        Set(c, "workOn", System.Enum.Parse(type.GetField("workOn").FieldType, "DRAG"));
+        Set(c, "thisItemSelected", true);
+        c.enabled = enabled;
+        go.SetActive(true);
+        return c;
     }
 
     [Fact]
@@ -48,6 +52,35 @@ public class PaintTests : GameTest
         Assert.Equal(Color.blue, Pixel(copy, 20, 12));
         Assert.Equal(Color.blue, Pixel(copy, 32, 12));
         Assert.Equal(Color.black, Pixel(copy, 40, 12));
+    }
+
+    [Theory]
+    [InlineData(typeof(newColoring))]
+    [InlineData(typeof(newColoring1))]
+    [InlineData(typeof(newColoring33))]
+    public void ColourModeKeepsTheOutlineAndAStrokeHeldStillStartsNoLineFromItsEnd(System.Type type)
+    {
+        MonoBehaviour picture = Picture(type);
+        Texture2D copy = Get<Texture2D>(picture, "maskedSpriteTexture");
+        Set(picture, "isColor", true);
+        Tap(new Vector3(0.1f, 0.1f, 0));
+        Assert.Equal(Color.blue, Pixel(copy, 42, 42));
+        Assert.Equal(Color.black, Pixel(copy, 40, 42));
+        AppControllerNew.isRemover = true;
+        Tap(new Vector3(0.1f, 0.1f, 0));
+        Assert.Equal(0f, Pixel(copy, 42, 42).a);
+        Assert.Equal(Color.black, Pixel(copy, 40, 42));
+        AppControllerNew.isRemover = false;
+
+        EngineHost.Press(EngineHost.ScreenOf(new Vector3(-0.2f, -0.2f, 0)));
+        Frames();
+        EngineHost.Drag(EngineHost.ScreenOf(new Vector3(-0.2f, -0.1f, 0)));
+        Frames(2);
+        EngineHost.Release(EngineHost.ScreenOf(new Vector3(-0.2f, -0.1f, 0)));
+        Frames();
+        Stroke(new Vector3(0.2f, -0.2f, 0), new Vector3(0.2f, -0.1f, 0));
+        Assert.Equal(Color.blue, Pixel(copy, 52, 22));
+        Assert.Equal(0f, Pixel(copy, 30, 22).a);
     }
 
     [Fact]
