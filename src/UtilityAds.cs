@@ -30,8 +30,7 @@ public class UtilityAds : MonoBehaviour
             {
                 positionVector2 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
-                // OverlapPoint returns one collider, so an overlapping collider can hide this one;
-                // the OverlapPointAll check below avoids that.
+                // OverlapPoint returns one collider, so an overlapping collider can hide this one.
                 if (collider2D == Physics2D.OverlapPoint(positionVector2))
                     status = true;
                 else
@@ -145,9 +144,8 @@ public class UtilityAds : MonoBehaviour
         if (ScreenOrientationType == landscape)
         {
             Screen.orientation = ScreenOrientation.LandscapeLeft;
-            // The same 9:16 value is applied in landscape too, so the camera keeps a portrait
-            // aspect.
-            Camera.main.aspect = 0.5625f;
+            // 1.7777778 is 16/9, the landscape aspect.
+            Camera.main.aspect = 1.7777778f;
         }
     }
 

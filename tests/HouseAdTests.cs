@@ -94,9 +94,10 @@ public class HouseAdTests : GameTest
     public void FailingBannerListStillLoadsInterstitials_LandscapeTakesLandImages()
     {
         Promo(false);
-        Screen.orientation = ScreenOrientation.LandscapeLeft;
+        Utility.MobileSettings(Utility.landscape);
         try
         {
+            Assert.Equal(16f / 9f, MainCamera.aspect, 4);
             string main = Serve(bannerListReachable: false);
             Script<GetSplashLink>("Links", g => g.mainPlistUrl = main);
             EngineHost.Run(0.2f);
