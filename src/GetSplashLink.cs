@@ -161,14 +161,18 @@ public class GetSplashLink : MonoBehaviour {
 		Texture2D texture = new Texture2D (1, 1);
 		WWW www = new WWW (url);
 		yield return www;
-		www.LoadImageIntoTexture (texture);
-		Sprite image = Sprite.Create (texture, new Rect (0.0f, 0.0f, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
-		
-		CrossPromotion.interstitalLinks.Add(image);
-		// The first loaded image is enough to request an interstitial.
-		if(CrossPromotion.interstitalLinks.Count == 1)
+		// A failed download adds no image.
+		if(string.IsNullOrEmpty(www.error))
 		{
-			CrossPromotion.cp.RequestInterstitial();
+			www.LoadImageIntoTexture (texture);
+			Sprite image = Sprite.Create (texture, new Rect (0.0f, 0.0f, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			
+			CrossPromotion.interstitalLinks.Add(image);
+			// The first loaded image is enough to request an interstitial.
+			if(CrossPromotion.interstitalLinks.Count == 1)
+			{
+				CrossPromotion.cp.RequestInterstitial();
+			}
 		}
 		Debug.Log ("Downloading Image");
 		

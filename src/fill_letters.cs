@@ -92,7 +92,9 @@ public class fill_letters : MonoBehaviour {
     IEnumerator DisplayHandPointer(GameObject obj)
     {
         yield return new WaitForSeconds(4.0f);
-        obj.SetActive(true);
+        // A right answer within the 4 s has already destroyed the pointer.
+        if (obj != null)
+            obj.SetActive(true);
     }
     IEnumerator getnewWord(GameObject obj)
     {
