@@ -74,11 +74,11 @@ public class GetSplashLink : MonoBehaviour {
 		if(string.IsNullOrEmpty(www.error))
 		{
 			ratingDictionary = manipulateXMLString (www.text);
-			Debug.Log("Interstial Custom Awake " + www.text.ToString());
+			Debug.Log("Interstial Custom Awake " + www.text);
 			
-			PlayerPrefs.SetString ("InterstitialLink", ratingDictionary [InterstitialLinks].ToString ());
+			PlayerPrefs.SetString ("InterstitialLink", ratingDictionary [InterstitialLinks]);
 			Debug.Log("InterstitialLink: "+PlayerPrefs.GetString("InterstitialLink"));
-			PlayerPrefs.SetString ("BannerLink", ratingDictionary [BannerLinks].ToString ());
+			PlayerPrefs.SetString ("BannerLink", ratingDictionary [BannerLinks]);
 			
 			// The banner coroutine starts the interstitial fetch itself once it finishes.
 			StartCoroutine(GetBannerUrl(PlayerPrefs.GetString("BannerLink")));
@@ -97,13 +97,13 @@ public class GetSplashLink : MonoBehaviour {
 			ratingDictionary = manipulateXMLString (www.text);
 			if(ratingDictionary.ContainsKey(IntCrossPromoFirst))
 			{
-				PlayerPrefs.SetString(CPF, ratingDictionary[IntCrossPromoFirst].ToString());
+				PlayerPrefs.SetString(CPF, ratingDictionary[IntCrossPromoFirst]);
 			}else{
 				Debug.Log ("Interstitial No Key");
 			}
 			
-			PlayerPrefs.SetString(Repeat, ratingDictionary[Repeat].ToString());
-			PlayerPrefs.SetString(NOIG, ratingDictionary[NumberOfGames].ToString());
+			PlayerPrefs.SetString(Repeat, ratingDictionary[Repeat]);
+			PlayerPrefs.SetString(NOIG, ratingDictionary[NumberOfGames]);
 			myLocalCounter = 0;
 			
 			
@@ -125,19 +125,19 @@ public class GetSplashLink : MonoBehaviour {
 	{
 		
 		Debug.Log("Reading Ads" + myLocalCounter);
-		if(!CrossPromotion.IsAppInstalled (ratingDictionary["Game"+myLocalCounter].ToString()) )
+		if(!CrossPromotion.IsAppInstalled (ratingDictionary["Game"+myLocalCounter]) )
 		{
 
-			CrossPromotion.interstitialPackages.Add(ratingDictionary["Game"+myLocalCounter].ToString());
+			CrossPromotion.interstitialPackages.Add(ratingDictionary["Game"+myLocalCounter]);
 
 			// Only Portrait uses the portrait image. Every other orientation uses the landscape
 			// one.
 			if(Screen.orientation == ScreenOrientation.Portrait)
 			{
-				StartCoroutine(GetImage(ratingDictionary[PortIntImage + myLocalCounter].ToString()));
+				StartCoroutine(GetImage(ratingDictionary[PortIntImage + myLocalCounter]));
 				
 			}else{
-				StartCoroutine(GetImage(ratingDictionary[landIntImage + myLocalCounter].ToString()));
+				StartCoroutine(GetImage(ratingDictionary[landIntImage + myLocalCounter]));
 				
 			}
 			
@@ -194,9 +194,9 @@ public class GetSplashLink : MonoBehaviour {
 		{
 			ratingDictionary = manipulateXMLString (www.text);
 			Debug.Log("BannerFile: "+www.text);
-			PlayerPrefs.SetString(NOBG, ratingDictionary[NumberOfGames].ToString());
+			PlayerPrefs.SetString(NOBG, ratingDictionary[NumberOfGames]);
 			
-			PlayerPrefs.SetString(BannerRefreshTime, ratingDictionary[BannerRefreshTime].ToString());
+			PlayerPrefs.SetString(BannerRefreshTime, ratingDictionary[BannerRefreshTime]);
 			
 			
 			
@@ -206,15 +206,15 @@ public class GetSplashLink : MonoBehaviour {
 			// totalBannerLinks becomes 2.
 			for(int i =0;i<CrossPromotion.totalBannerLinks;i++)
 			{
-				if(!CrossPromotion.IsAppInstalled(ratingDictionary["Game"+i].ToString()))
+				if(!CrossPromotion.IsAppInstalled(ratingDictionary["Game"+i]))
 				{
 					
-					CrossPromotion.bannerPackages.Add(ratingDictionary["Game"+i].ToString());
+					CrossPromotion.bannerPackages.Add(ratingDictionary["Game"+i]);
 					if(Screen.orientation == ScreenOrientation.Portrait)
 					{
-						CrossPromotion.bannerLinks.Add(ratingDictionary[PortBannerImage + i].ToString());
+						CrossPromotion.bannerLinks.Add(ratingDictionary[PortBannerImage + i]);
 					}else{
-						CrossPromotion.bannerLinks.Add(ratingDictionary[landBannerImage + i].ToString());
+						CrossPromotion.bannerLinks.Add(ratingDictionary[landBannerImage + i]);
 						
 					}
 				}

@@ -68,7 +68,7 @@ public class LoadRandomObjects : MonoBehaviour
             {
 
                 innitial_object.name = "MyObj";
-                innitial_object.gameObject.AddComponent<Animator>();
+                innitial_object.AddComponent<Animator>();
                 innitial_object.GetComponent<Animator>().runtimeAnimatorController = abc.runtimeAnimatorController;
                 
             }
@@ -113,7 +113,7 @@ public class LoadRandomObjects : MonoBehaviour
                 x_val = -7.3f;
                 y_val = -1.5f;
             }
-            x_val = x_val + (float)3.8;
+            x_val = x_val + 3.8f;
             Vector2 position_val = new Vector2(x_val, y_val);
             PosList.Add(position_val);
 

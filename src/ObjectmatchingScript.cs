@@ -33,16 +33,16 @@ public class ObjectmatchingScript : MonoBehaviour {
         }
         for (int i = 0; i < checkList1.Count; i++)
         {
-            GameObject g = Instantiate(btn[checkList[i]], pos[i], Quaternion.identity) as GameObject;
-            g.gameObject.name = btn[checkList[i]].gameObject.GetComponent<SpriteRenderer>().sprite.name;
+            GameObject g = Instantiate(btn[checkList[i]], pos[i], Quaternion.identity);
+            g.name = btn[checkList[i]].GetComponent<SpriteRenderer>().sprite.name;
              // Only the top-row names are recorded; bottom copies end in "-" so a pair can be
              // matched by name.
-             arrayOfImages.Add(g.gameObject.name);
+             arrayOfImages.Add(g.name);
         }
         for (int i = 0; i < checkList1.Count; i++)
         {
-            GameObject g = Instantiate(btn[checkList1[i]], pos2[i], Quaternion.identity) as GameObject;
-            g.gameObject.name = btn[checkList1[i]].gameObject.GetComponent<SpriteRenderer>().sprite.name+"-";
+            GameObject g = Instantiate(btn[checkList1[i]], pos2[i], Quaternion.identity);
+            g.name = btn[checkList1[i]].GetComponent<SpriteRenderer>().sprite.name+"-";
         }
     }
     void InitlistforRandom() {

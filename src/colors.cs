@@ -79,7 +79,7 @@ public class colors : MonoBehaviour
         img.sprite = sp[check[3]];
         for (int i = 0; i < 4; i++)
         {
-            GameObject Btn = Instantiate(btn[check[i]], pos[check2[i]], Quaternion.identity) as GameObject;
+            GameObject Btn = Instantiate(btn[check[i]], pos[check2[i]], Quaternion.identity);
             Btn.transform.parent = btnpanel.transform;
             Btn.transform.localScale = new Vector3(1f, 1f, 1f);
             Btn.transform.localPosition = pos[check2[i]];

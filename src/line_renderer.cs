@@ -231,7 +231,7 @@ public class line_renderer : MonoBehaviour {
 			angle*=-1;
 		}
 		// Atan keeps the angle between -90 and 90 degrees, so (0,0) to (2,2) gives 45 degrees.
-		angle=(float) (Mathf.Rad2Deg*Mathf.Atan(angle));
+		angle=Mathf.Rad2Deg*Mathf.Atan(angle);
 		collider.transform.Rotate(0f,0f,angle);
 		collider.transform.localScale=new Vector3(line.transform.localScale.x+0.4f,
 			line.transform.localScale.y+3.5f,line.transform.localScale.z);

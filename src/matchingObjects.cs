@@ -103,7 +103,7 @@ public class matchingObjects : MonoBehaviour {
                 {
                     DetectCollision.firstWordFound=false;
                     //the two touched objects must form a matching pair
-                    if(!(DetectCollision.firstWord + "-").ToString().Equals(DetectCollision.lastWord) && !DetectCollision.firstWord.ToString().Equals(DetectCollision.lastWord + "-") )
+                    if(!(DetectCollision.firstWord + "-").Equals(DetectCollision.lastWord) && !DetectCollision.firstWord.Equals(DetectCollision.lastWord + "-") )
                     {
                         //play Audio if neccessary
                         audioSource.clip = wrongAudio;
@@ -121,16 +121,16 @@ public class matchingObjects : MonoBehaviour {
                         for (int i = 0; i < ObjectmatchingScript.arrayOfImages.Count; i++)
                         {
                             //remove the matched image from the remaining ones
-                            if((DetectCollision.firstWord).ToString().Equals(ObjectmatchingScript.arrayOfImages[i].ToString()) || DetectCollision.firstWord.ToString().Equals(ObjectmatchingScript.arrayOfImages[i]+ "-".ToString()))
+                            if(DetectCollision.firstWord.Equals(ObjectmatchingScript.arrayOfImages[i]) || DetectCollision.firstWord.Equals(ObjectmatchingScript.arrayOfImages[i]+ "-"))
                             {
                                GameObject firstObj = GameObject.Find(DetectCollision.firstWord);
                                 
                                 // Disabling both colliders keeps a matched pair from being picked
                                 // again. Both objects must be findable by name.
-                                firstObj.gameObject.GetComponent<BoxCollider2D>().enabled = false;
+                                firstObj.GetComponent<BoxCollider2D>().enabled = false;
                                 
                                 GameObject lastObj = GameObject.Find(DetectCollision.lastWord);
-                                lastObj.gameObject.GetComponent<BoxCollider2D>().enabled = false;
+                                lastObj.GetComponent<BoxCollider2D>().enabled = false;
                                 
                                 ObjectmatchingScript.arrayOfImages.RemoveAt(i);
                                 

@@ -381,22 +381,22 @@ public class newColoring1 : MonoBehaviour
 				// The start is floored at 0 and the end is capped at the texture size. For
 				// example, with a 32-pixel brush at x = 10, the start is -6 and becomes 0, the end
 				// is 26, and _w is 26.
-				int with_cent_start = (int) Mathf.RoundToInt(
+				int with_cent_start = Mathf.RoundToInt(
 					Mathf.Clamp(centerPixel_Start.x, 0, centerPixel_Start.x));
 
-				int hight_cen_start = (int) Mathf.RoundToInt(
+				int hight_cen_start = Mathf.RoundToInt(
 					Mathf.Clamp(centerPixel_Start.y, 0, centerPixel_Start.y));
 
 
-				int with_cent_end = (int) Mathf.RoundToInt(
+				int with_cent_end = Mathf.RoundToInt(
 					Mathf.Clamp(centerPixel_End.x, centerPixel_End.x, originalSpriteTexture.width ));
 
-				int hight_cen_end = (int) Mathf.RoundToInt(
+				int hight_cen_end = Mathf.RoundToInt(
 					Mathf.Clamp(centerPixel_End.y, centerPixel_End.y, originalSpriteTexture.height ));
 
-				int pixWidth = with_cent_start - (int) Mathf.RoundToInt(centerPixel_Start.x);
+				int pixWidth = with_cent_start - Mathf.RoundToInt(centerPixel_Start.x);
 				int pixHeight =
-					hight_cen_start - (int) Mathf.RoundToInt(
+					hight_cen_start - Mathf.RoundToInt(
 						centerPixel_Start.y);
 
 				Color myColor = new Color(254 / 255f, 254 / 255f, 254 / 255f, 0);

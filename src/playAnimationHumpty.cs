@@ -15,7 +15,7 @@ public class playAnimationHumpty : MonoBehaviour {
     {
         // Resets timeScale so the WaitForSeconds calls below keep advancing.
         Time.timeScale = 1;
-        BG.gameObject.GetComponent<AudioSource>().Play();
+        BG.GetComponent<AudioSource>().Play();
         StartCoroutine("playAnimation");
     }
 
@@ -39,7 +39,7 @@ public class playAnimationHumpty : MonoBehaviour {
         yield return new WaitForSeconds(5.0f);
         
         audioPlayer.GetComponent<AudioSource>().Stop();
-        BG.gameObject.GetComponent<AudioSource>().Stop();
+        BG.GetComponent<AudioSource>().Stop();
 
         Invoke("Replay", 0.5f);
         

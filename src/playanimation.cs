@@ -19,9 +19,9 @@ public class playanimation : MonoBehaviour {
         // Resets timeScale in case a pause dialog left it at 0; otherwise the waits below would
         // never end.
         Time.timeScale = 1;
-        BG.gameObject.GetComponent<AudioSource>().Play();
+        BG.GetComponent<AudioSource>().Play();
         anim = this.gameObject.GetComponent<Animator>();
-        mamaAnim = mama.gameObject.GetComponent<Animator>();
+        mamaAnim = mama.GetComponent<Animator>();
 
         StartCoroutine("playAnimation");
     }
@@ -81,7 +81,7 @@ public class playanimation : MonoBehaviour {
         babyStory.transform.GetChild(4).gameObject.SetActive(true);
         yield return new WaitForSeconds(2.5f);
         babyLips.GetComponent<Animator>().SetInteger("changeAnimation", 0);
-        BG.gameObject.GetComponent<AudioSource>().Stop();
+        BG.GetComponent<AudioSource>().Stop();
         // The scene reloads after the music stops, so the story replays itself.
         Invoke("Replay", 0.5f);
 

@@ -32,7 +32,7 @@ public class triggerAnimationSpider : MonoBehaviour {
 	}
 	public void DryUpWater()
 	{
-		waterflow.gameObject.SetActive (false);
+		waterflow.SetActive (false);
 		water.SetActive (false);
 		spider.GetComponent<Animator> ().SetBool ("rotate", true);
 	}
