@@ -28,8 +28,7 @@ public class PotraitKroScreneko : MonoBehaviour
             }
         }
         
-        // -1 equals SleepTimeout.NeverSleep, keeping the screen on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 60;
 
         Vector2 PortraitScreen = AspectRatio.GetAspectRatio(Screen.width, Screen.height);

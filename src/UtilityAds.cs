@@ -131,7 +131,7 @@ public class UtilityAds : MonoBehaviour
     public static void MobileSettings(string ScreenOrientationType)
     {
         //To Set Game Application work infinitly long 
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         //Portraite Mobile Setting
         if (ScreenOrientationType == potrait)

@@ -168,6 +168,11 @@ namespace UnityEngine
 
     public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3 }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     /// <summary>The screen's size is set by the host part.</summary>
     public static class Screen
     {
