@@ -10,32 +10,32 @@ public class AspectRatio : MonoBehaviour {
 	/// </summary>
 	public static Vector2 GetAspectRatio(int x, int y)
 	{
-		float gcd = (float)x / (float)y;
+		float ratio = (float)x / (float)y;
 		int denominator = 0;
 		while(true)
 		{
 			denominator++;
-			if(Math.Round(gcd * denominator, 2) == Mathf.RoundToInt(gcd * denominator))
+			if(Math.Round(ratio * denominator, 2) == Mathf.RoundToInt(ratio * denominator))
 			{
 				break;
 			}
 		}
-		return new Vector2((float)Math.Round(gcd * denominator, 2), denominator);
+		return new Vector2((float)Math.Round(ratio * denominator, 2), denominator);
 	}
 
 	public static Vector2 GetAspectRatio(Vector2 xy)
 	{
-		float gcd = xy.x / xy.y;
+		float ratio = xy.x / xy.y;
 		int denominator = 0;
 		while(true)
 		{
 			denominator++;
-			if(Math.Round(gcd * denominator, 2) == Mathf.RoundToInt(gcd * denominator))
+			if(Math.Round(ratio * denominator, 2) == Mathf.RoundToInt(ratio * denominator))
 			{
 				break;
 			}
 		}
-		return new Vector2((float)Math.Round(gcd * denominator, 2), denominator);
+		return new Vector2((float)Math.Round(ratio * denominator, 2), denominator);
 	}
 	
 	/// <summary>
@@ -43,21 +43,21 @@ public class AspectRatio : MonoBehaviour {
 	/// </summary>
 	public static Vector2 GetAspectRatio(int x, int y, bool debug)
 	{
-		float gcd = (float)x / (float)y;
+		float ratio = (float)x / (float)y;
 		int denominator = 0;
 		while(true)
 		{
 			denominator++;
-			if(Math.Round(gcd * denominator, 2) == Mathf.RoundToInt(gcd * denominator))
+			if(Math.Round(ratio * denominator, 2) == Mathf.RoundToInt(ratio * denominator))
 			{
 				break;
 			}
 		}
 		if(debug)
 		{
-			Debug.Log("Aspect ratio is " + gcd * denominator + ":" + denominator + " (Resolution: " + x + "x" + y + ")");
+			Debug.Log("Aspect ratio is " + ratio * denominator + ":" + denominator + " (Resolution: " + x + "x" + y + ")");
 		}
-		return new Vector2((float)Math.Round(gcd * denominator, 2), denominator);
+		return new Vector2((float)Math.Round(ratio * denominator, 2), denominator);
 	}
 
 
@@ -65,21 +65,21 @@ public class AspectRatio : MonoBehaviour {
 	
 	public static Vector2 GetAspectRatio(Vector2 xy, bool debug)
 	{
-		float gcd = xy.x / xy.y;
+		float ratio = xy.x / xy.y;
 		int denominator = 0;
 		while(true)
 		{
 			denominator++;
-			if(Math.Round(gcd * denominator, 2) == Mathf.RoundToInt(gcd * denominator))
+			if(Math.Round(ratio * denominator, 2) == Mathf.RoundToInt(ratio * denominator))
 			{
 				break;
 			}
 		}
 		if(debug)
 		{
-			Debug.Log("Aspect ratio is " + gcd * denominator + ":" + denominator + " (Resolution: " + xy.x + "x" + xy.y + ")");
+			Debug.Log("Aspect ratio is " + ratio * denominator + ":" + denominator + " (Resolution: " + xy.x + "x" + xy.y + ")");
 		}
-		return new Vector2((float)Math.Round(gcd * denominator, 2), denominator);
+		return new Vector2((float)Math.Round(ratio * denominator, 2), denominator);
 	}
 
 

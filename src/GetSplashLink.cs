@@ -28,11 +28,11 @@ public class GetSplashLink : MonoBehaviour {
 	public String BannerLinks = "BannerLinks";
 	public String InterstitialLinks = "InterstitialLinks";
 
-	Dictionary<string, string> ratingDictionary = new Dictionary<string, string> ();
+	Dictionary<string, string> plistDictionary = new Dictionary<string, string> ();
 	public static string sameAppCheck;
 	WWW www;
 	public static GetSplashLink getSplashLink;
-	int myLocalCounter;
+	int gameIndex;
 	/// <summary>
 	/// ShowRateUS ends up 0 on the first launch and 1 on every later launch, because the key exists
 	/// from then on.
@@ -73,12 +73,12 @@ public class GetSplashLink : MonoBehaviour {
 		
 		if(string.IsNullOrEmpty(www.error))
 		{
-			ratingDictionary = manipulateXMLString (www.text);
+			plistDictionary = manipulateXMLString (www.text);
 			Debug.Log("Interstial Custom Awake " + www.text);
 			
-			PlayerPrefs.SetString ("InterstitialLink", ratingDictionary [InterstitialLinks]);
+			PlayerPrefs.SetString ("InterstitialLink", plistDictionary [InterstitialLinks]);
 			Debug.Log("InterstitialLink: "+PlayerPrefs.GetString("InterstitialLink"));
-			PlayerPrefs.SetString ("BannerLink", ratingDictionary [BannerLinks]);
+			PlayerPrefs.SetString ("BannerLink", plistDictionary [BannerLinks]);
 			
 			// The banner coroutine starts the interstitial fetch itself once it finishes.
 			StartCoroutine(GetBannerUrl(PlayerPrefs.GetString("BannerLink")));
@@ -94,17 +94,17 @@ public class GetSplashLink : MonoBehaviour {
 		yield return www;
 		if(string.IsNullOrEmpty(www.error))
 		{
-			ratingDictionary = manipulateXMLString (www.text);
-			if(ratingDictionary.ContainsKey(IntCrossPromoFirst))
+			plistDictionary = manipulateXMLString (www.text);
+			if(plistDictionary.ContainsKey(IntCrossPromoFirst))
 			{
-				PlayerPrefs.SetString(CPF, ratingDictionary[IntCrossPromoFirst]);
+				PlayerPrefs.SetString(CPF, plistDictionary[IntCrossPromoFirst]);
 			}else{
 				Debug.Log ("Interstitial No Key");
 			}
 			
-			PlayerPrefs.SetString(Repeat, ratingDictionary[Repeat]);
-			PlayerPrefs.SetString(NOIG, ratingDictionary[NumberOfGames]);
-			myLocalCounter = 0;
+			PlayerPrefs.SetString(Repeat, plistDictionary[Repeat]);
+			PlayerPrefs.SetString(NOIG, plistDictionary[NumberOfGames]);
+			gameIndex = 0;
 			
 			
 			CrossPromotion.totalInterstitialLinks = int.Parse(PlayerPrefs.GetString(NOIG));
@@ -124,26 +124,26 @@ public class GetSplashLink : MonoBehaviour {
 	void ReadAds()
 	{
 		
-		Debug.Log("Reading Ads" + myLocalCounter);
-		if(!CrossPromotion.IsAppInstalled (ratingDictionary["Game"+myLocalCounter]) )
+		Debug.Log("Reading Ads" + gameIndex);
+		if(!CrossPromotion.IsAppInstalled (plistDictionary["Game"+gameIndex]) )
 		{
 
-			CrossPromotion.interstitialPackages.Add(ratingDictionary["Game"+myLocalCounter]);
+			CrossPromotion.interstitialPackages.Add(plistDictionary["Game"+gameIndex]);
 
 			// Only Portrait uses the portrait image. Every other orientation uses the landscape
 			// one.
 			if(Screen.orientation == ScreenOrientation.Portrait)
 			{
-				StartCoroutine(GetImage(ratingDictionary[PortIntImage + myLocalCounter]));
+				StartCoroutine(GetImage(plistDictionary[PortIntImage + gameIndex]));
 				
 			}else{
-				StartCoroutine(GetImage(ratingDictionary[landIntImage + myLocalCounter]));
+				StartCoroutine(GetImage(plistDictionary[landIntImage + gameIndex]));
 				
 			}
 			
 		}else{
-			myLocalCounter++;
-			if(myLocalCounter < CrossPromotion.totalInterstitialLinks)
+			gameIndex++;
+			if(gameIndex < CrossPromotion.totalInterstitialLinks)
 			{
 				ReadAds();
 			}else{
@@ -176,8 +176,8 @@ public class GetSplashLink : MonoBehaviour {
 		}
 		Debug.Log ("Downloading Image");
 		
-		myLocalCounter ++;
-		if(myLocalCounter < CrossPromotion.totalInterstitialLinks)
+		gameIndex ++;
+		if(gameIndex < CrossPromotion.totalInterstitialLinks)
 		{
 			ReadAds();
 		}else{
@@ -192,11 +192,11 @@ public class GetSplashLink : MonoBehaviour {
 		yield return www;
 		if(string.IsNullOrEmpty(www.error))
 		{
-			ratingDictionary = manipulateXMLString (www.text);
+			plistDictionary = manipulateXMLString (www.text);
 			Debug.Log("BannerFile: "+www.text);
-			PlayerPrefs.SetString(NOBG, ratingDictionary[NumberOfGames]);
+			PlayerPrefs.SetString(NOBG, plistDictionary[NumberOfGames]);
 			
-			PlayerPrefs.SetString(BannerRefreshTime, ratingDictionary[BannerRefreshTime]);
+			PlayerPrefs.SetString(BannerRefreshTime, plistDictionary[BannerRefreshTime]);
 			
 			
 			
@@ -206,15 +206,15 @@ public class GetSplashLink : MonoBehaviour {
 			// totalBannerLinks becomes 2.
 			for(int i =0;i<CrossPromotion.totalBannerLinks;i++)
 			{
-				if(!CrossPromotion.IsAppInstalled(ratingDictionary["Game"+i]))
+				if(!CrossPromotion.IsAppInstalled(plistDictionary["Game"+i]))
 				{
 					
-					CrossPromotion.bannerPackages.Add(ratingDictionary["Game"+i]);
+					CrossPromotion.bannerPackages.Add(plistDictionary["Game"+i]);
 					if(Screen.orientation == ScreenOrientation.Portrait)
 					{
-						CrossPromotion.bannerLinks.Add(ratingDictionary[PortBannerImage + i]);
+						CrossPromotion.bannerLinks.Add(plistDictionary[PortBannerImage + i]);
 					}else{
-						CrossPromotion.bannerLinks.Add(ratingDictionary[landBannerImage + i]);
+						CrossPromotion.bannerLinks.Add(plistDictionary[landBannerImage + i]);
 						
 					}
 				}
@@ -240,7 +240,7 @@ public class GetSplashLink : MonoBehaviour {
 	{
 		List<string> allKeys = new List<string> ();
 		List<string> allValues = new List<string> ();
-		Dictionary<string, string> ratingDictionary = new Dictionary<string, string> ();
+		Dictionary<string, string> plistDictionary = new Dictionary<string, string> ();
 		string valueKey = string.Empty;
 		string value = string.Empty;
 		string[] arrKeys = xmlFile.Split(new string[]{ "<key>", "<string>", "<integer>" }, System.StringSplitOptions.None);
@@ -260,13 +260,13 @@ public class GetSplashLink : MonoBehaviour {
 				// The last value before </dict> keeps only the text up to the first closing tag.
 				if(s.Contains("</dict>"))
 				{
-					int val = s.IndexOf("</");
-					string abc = s;
-					if(val > 0)
+					int end = s.IndexOf("</");
+					string lastValue = s;
+					if(end > 0)
 					{
-						abc = abc.Substring(0, val);
-						abc = abc.Trim();
-						allValues.Add(abc);
+						lastValue = lastValue.Substring(0, end);
+						lastValue = lastValue.Trim();
+						allValues.Add(lastValue);
 					}
 				}else{
 					value = s.Replace(@"</string>", string.Empty);
@@ -279,13 +279,13 @@ public class GetSplashLink : MonoBehaviour {
 				
 				if(s.Contains("</dict>"))
 				{
-					int val = s.IndexOf("</");
-					string abc = s;
-					if(val > 0)
+					int end = s.IndexOf("</");
+					string lastValue = s;
+					if(end > 0)
 					{
-						abc = abc.Substring(0, val);
-						abc = abc.Trim();
-						allValues.Add(abc);
+						lastValue = lastValue.Substring(0, end);
+						lastValue = lastValue.Trim();
+						allValues.Add(lastValue);
 					}
 				}else{
 					value = s.Replace(@"</integer>", string.Empty);
@@ -297,9 +297,9 @@ public class GetSplashLink : MonoBehaviour {
 		
 		for (int i = 0; i < allKeys.Count; i++)
 		{
-			ratingDictionary.Add(allKeys[i], allValues[i]);
+			plistDictionary.Add(allKeys[i], allValues[i]);
 		}
-		return ratingDictionary;
+		return plistDictionary;
 		
 	}
 }

@@ -46,15 +46,15 @@ public class ObjectmatchingScript : MonoBehaviour {
         }
     }
     void InitlistforRandom() {
-        int a;
-        int w;
+        int column;
+        int spriteIndex;
         // Makes a random permutation of 0 to 2 for the top row.
         while (checkList.Count < 3)
         {
-            a = Random.Range(0, 3);
-           if (!checkList.Contains(a))
+            column = Random.Range(0, 3);
+           if (!checkList.Contains(column))
             {
-                checkList.Add(a);
+                checkList.Add(column);
             }
         }
         int n=0;
@@ -62,19 +62,19 @@ public class ObjectmatchingScript : MonoBehaviour {
         while (checkList1.Count < 3)
         {
             
-            a = Random.Range(0, 3);
+            column = Random.Range(0, 3);
             // The break means at most one re-roll, so a card may still land in the same column as
             // its pair.
-            while (checkList[n] == a && !checkList1.Contains(a))
+            while (checkList[n] == column && !checkList1.Contains(column))
             {
-                a = Random.Range(0, 3);
+                column = Random.Range(0, 3);
                 break;
             }
 
-            if (!checkList1.Contains(a))
+            if (!checkList1.Contains(column))
             {
                 
-                checkList1.Add(a);
+                checkList1.Add(column);
                 n++;
 
             }
@@ -83,10 +83,10 @@ public class ObjectmatchingScript : MonoBehaviour {
         while (Objects.Count < 3)
         {
             // Picks three distinct sprite indices from 0 to 13, so sp needs at least 14 entries.
-            w = Random.Range(0, 14);
-            if (!Objects.Contains(w))
+            spriteIndex = Random.Range(0, 14);
+            if (!Objects.Contains(spriteIndex))
             {
-                Objects.Add(w);
+                Objects.Add(spriteIndex);
             }
         }
         instantiate_objs();

@@ -22,9 +22,9 @@ public class PotraitKroScreneko : MonoBehaviour
             {
                 consentObj.SetActive(false);
                 consentNext.SetActive(true);
-                // The method name is looked up by string, so renaming test breaks the delayed
-                // splash load silently.
-                Invoke("test", 1f);
+                // The method name is looked up by string, so renaming LoadSplash breaks the
+                // delayed splash load silently.
+                Invoke("LoadSplash", 1f);
             }
         }
         
@@ -35,7 +35,7 @@ public class PotraitKroScreneko : MonoBehaviour
         Camera.main.aspect = PortraitScreen.x / PortraitScreen.y;
     }
 
-    void test()
+    void LoadSplash()
     {
         SceneManager.LoadScene("P-Splash");
     }

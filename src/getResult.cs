@@ -12,11 +12,11 @@ public class getResult : MonoBehaviour {
         file = fr.GetComponent<File_Reading> ();
         // This is read on a later frame rather than in Start, so File_Reading's own Start has
         // already run.
-        Invoke ("function", 0.1f);
+        Invoke ("ShowNumber", 0.1f);
 
     }
 
-    void function(){
+    void ShowNumber(){
         number = int.Parse (file.Sum_result());
         // A sum of 1 uses sprite 0, so the result must be between 1 and imageSprites.Length.
         image = imageSprites[(number-1)];

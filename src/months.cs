@@ -78,13 +78,13 @@ public class months : MonoBehaviour
             // The hint hand goes only on the correct button.
             if(obj.name == img.sprite.name)
             {
-                GameObject willing = Instantiate(handPointer, transform.position, transform.rotation);
-                willing.name = "handPointer";
-                willing.transform.parent = obj.transform;
-                willing.transform.localPosition = new Vector3(0f, willing.transform.position.y, willing.transform.position.z);
-                willing.transform.localScale = new Vector3(1, 1, 1);
-                willing.transform.localRotation = Quaternion.Euler(0, 0, 140.3f);
-                StartCoroutine(DisplayHandPointer(willing));
+                GameObject handpointer = Instantiate(handPointer, transform.position, transform.rotation);
+                handpointer.name = "handPointer";
+                handpointer.transform.parent = obj.transform;
+                handpointer.transform.localPosition = new Vector3(0f, handpointer.transform.position.y, handpointer.transform.position.z);
+                handpointer.transform.localScale = new Vector3(1, 1, 1);
+                handpointer.transform.localRotation = Quaternion.Euler(0, 0, 140.3f);
+                StartCoroutine(DisplayHandPointer(handpointer));
             }
         }
     }

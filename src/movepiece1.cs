@@ -9,12 +9,12 @@ public class movepiece1 : MonoBehaviour
     private string check = string.Empty;
     private string hor = string.Empty;
     private GameObject other;
-    private Vector3 poss;
+    private Vector3 pickupPosition;
     private Vector3 scale;
-    private bool test;
+    private bool canPickUp;
     private bool fillamount;
     float tme;
-    private static int b = 0;
+    private static int matchedCount = 0;
     public Image[] line;
     string status = "idle";
     private static int a = 0;
@@ -22,7 +22,7 @@ public class movepiece1 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        test = true;
+        canPickUp = true;
     }
 
     // Update is called once per frame
@@ -39,7 +39,7 @@ public class movepiece1 : MonoBehaviour
         if (Input.GetKeyUp(KeyCode.Mouse0) && status == "pickedup")
         {
             print(fillamount);
-            test = true;
+            canPickUp = true;
             transform.localScale = scale;
             check = "y";
             status = "idle";
@@ -55,7 +55,7 @@ public class movepiece1 : MonoBehaviour
                 status = "locked";
                 check = "n";
                 // Static, so it is shared by all pieces and survives scene reloads.
-                b += 1;
+                matchedCount += 1;
                 print("match");
                 transform.position = other.gameObject.transform.position;
 
@@ -68,7 +68,7 @@ public class movepiece1 : MonoBehaviour
             {
                 print("hello");
                 // Returns the piece to where it was picked up.
-                transform.position = poss;
+                transform.position = pickupPosition;
             }
         }
     }
@@ -91,15 +91,15 @@ public class movepiece1 : MonoBehaviour
         // Taps are ignored while a dialogue is open.
         if (AppController._isDialogue == false)
         {
-            if (test)
+            if (canPickUp)
             {
                 // Scale and position are saved so the drop can restore them.
                 scale = transform.localScale;
                 transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-                poss = transform.position;
+                pickupPosition = transform.position;
                 status = "pickedup";
                 check = "n";
-                test = false;
+                canPickUp = false;
                 // Draws above other sprites while dragged. Nothing resets it.
                 GetComponent<SpriteRenderer>().sortingOrder = 10;
             }

@@ -17,10 +17,10 @@ public class next : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         splashInstance = this;
         AppControllerAds.PutOffLogs = canshowLogs;
-        Invoke("Fun", splashTimer);
+        Invoke("LoadMainMenu", splashTimer);
     }
 
-    void Fun()
+    void LoadMainMenu()
     {
         LoadNextScene(mainMenuName);
     }

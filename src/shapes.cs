@@ -122,15 +122,15 @@ public class shapes : MonoBehaviour
             if (temp.name == img.sprite.name)//we compare the names both instantiated name(temp.name) and image name to see which buttin has image name to tell handpointer to point on it
             {
                 //instantiating the handpointer
-                GameObject ho = Instantiate(handPointer, this.transform.position, this.transform.rotation);
-                ho.name = "handPointer";
-                ho.transform.parent = temp.transform;
+                GameObject handpointer = Instantiate(handPointer, this.transform.position, this.transform.rotation);
+                handpointer.name = "handPointer";
+                handpointer.transform.parent = temp.transform;
                 // Centred on the button in x. The world y and z values are reused as local values.
-                ho.transform.localPosition = new Vector3(0f, ho.transform.position.y, ho.transform.position.z);
-                ho.transform.localScale = new Vector3(1f, 1f, 1f);
-                ho.transform.localRotation = Quaternion.Euler(0f, 0f, 140.3f);
+                handpointer.transform.localPosition = new Vector3(0f, handpointer.transform.position.y, handpointer.transform.position.z);
+                handpointer.transform.localScale = new Vector3(1f, 1f, 1f);
+                handpointer.transform.localRotation = Quaternion.Euler(0f, 0f, 140.3f);
                 // displaying the hand pointer after some delay.
-                StartCoroutine(DisplayHandPointer(ho));
+                StartCoroutine(DisplayHandPointer(handpointer));
             }
         }
     }
