@@ -5,10 +5,6 @@ using GoogleMobileAds.Api;
 public class Data : MonoBehaviour
 {
 
-    public Data()
-    {
-    }
-
     void Start()
     {
     }

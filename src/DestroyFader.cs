@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class DestroyFader : MonoBehaviour {
 
-	public DestroyFader()
-	{
-
-	}
-
 	/// <summary>
 	/// Destroys the whole GameObject, not just this component.
 	/// </summary>

@@ -46,12 +46,9 @@ public class File_Reading : MonoBehaviour {
 
         string[] lines2 = fileContents.Split(L);
 
-        int count = 0;
         for (int i = 0; i < lines2.Length; i++)
         {
             arrayOfallLevelData.Add(lines2[i]);
-            
-            count++;
         }
         // The integer max is exclusive, so key is 1..50 and the index is 0..49. The file needs at
         // least 50 levels. getKey returns the 1-based value.
@@ -85,8 +82,7 @@ public class File_Reading : MonoBehaviour {
     /// Returns the text unchanged.
     /// </summary>
     public string getWordsString(string wordsArray) {
-        string result = wordsArray;
-        return result;
+        return wordsArray;
     }
 
     public string getOperant1(){

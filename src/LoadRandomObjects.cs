@@ -58,7 +58,7 @@ public class LoadRandomObjects : MonoBehaviour
             Invoke("playSound",1.7f);
             
             GameObject innitial_object = Instantiate(newObj, PosList[i], Quaternion.identity);
-            PolygonCollider2D collider =  innitial_object.AddComponent<PolygonCollider2D>();
+            innitial_object.AddComponent<PolygonCollider2D>();
             innitial_object.tag = "object";
             innitial_object.transform.localScale = new Vector3(1.3f, 1.3f, 1);
 

@@ -102,7 +102,6 @@ public class UtilityAds : MonoBehaviour
         if (Input.touchCount == 1)
         {
             vector2D_getPositonVector2 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-            vector2D_getPositonVector2 = new Vector2(vector2D_getPositonVector2.x, vector2D_getPositonVector2.y);
         }
         return vector2D_getPositonVector2;
     }

@@ -99,12 +99,10 @@ public class matching : MonoBehaviour
         while (check4.Count < 4)
         {
             int ran;
-            int k = 0;
             ran = UnityEngine.Random.Range(0, 4);
             if (!check4.Contains(ran))
             {
                 check4.Add(ran);
-                k++;
             }
         }
         // This ends only because the count equals the size of the range. A count above 14 would

@@ -104,8 +104,6 @@ public class tracing_color:MonoBehaviour{
 		int textureSize = maskedSpriteTexture.width * maskedSpriteTexture.height;
 		Color[] colorArray = new Color[textureSize];
 
-		Color[] texture = maskedSpriteTexture.GetPixels(0,0,maskedSpriteTexture.width, maskedSpriteTexture.height);
-
 		colorArray = maskedSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 
 		for (int i = 0; i < colorArray.Length; i++) {
@@ -124,8 +122,6 @@ public class tracing_color:MonoBehaviour{
 		
 		int textureSize = maskedSpriteTexture.width * maskedSpriteTexture.height;
 		Color[] colorArray = new Color[textureSize];
-
-		Color[] texture = maskedSpriteTexture.GetPixels(0,0,maskedSpriteTexture.width, maskedSpriteTexture.height);
 
 		colorArray = maskedSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 
