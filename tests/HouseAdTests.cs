@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: GetSplashLink reads the plists (file URLs in the test's folder) and fills CrossPromotion.</summary>
+/// <summary>GetSplashLink reads the plists (file URLs in the test's folder) and fills CrossPromotion.</summary>
 public class HouseAdTests : GameTest
 {
     private const string RedPng = "iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAYAAACddGYaAAAAEUlEQVR4nGP4z8DwH4YZkDkAm34L9XKwuTwAAAAASUVORK5CYII=";

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2 to 7: splash and launch, into the games, settings, dialogs, quit, rate us.</summary>
+/// <summary>Splash and launch, into the games, settings, dialogs, quit, rate us.</summary>
 public class LaunchTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 26 and 27: paint and tracing, on textures the test makes.</summary>
+/// <summary>Paint and tracing, on textures the test makes.</summary>
 public class PaintTests : GameTest
 {
     private static readonly Color White = Color.white;

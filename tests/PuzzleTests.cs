@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 to 25: sums, picture pairs, lines to the pair, find the object, drag the piece, free lines.</summary>
+/// <summary>Sums, picture pairs, lines to the pair, find the object, drag the piece, free lines.</summary>
 public class PuzzleTests : GameTest
 {
     private int loads;

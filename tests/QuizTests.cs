@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 12 to 19: ABC and 123 cards, the five quizzes, fill the word, fill letters.</summary>
+/// <summary>ABC and 123 cards, the five quizzes, fill the word, fill letters.</summary>
 public class QuizTests : GameTest
 {
     /// <summary>26 cards, each with its parts (child 0) and its colour layer (child 1).</summary>

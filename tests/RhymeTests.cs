@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 28 to 33: the rhymes, story and animation events, tap sounds.</summary>
+/// <summary>The rhymes, story and animation events, tap sounds.</summary>
 public class RhymeTests : GameTest
 {
     private int loads;

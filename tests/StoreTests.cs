@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8 to 10: activity selection and locks, purchases, store panels and the full game.</summary>
+/// <summary>Activity selection and locks, purchases, store panels and the full game.</summary>
 public class StoreTests : GameTest
 {
     /// <summary>The locked activities: handler, Unlock key, store page, scene.</summary>
