@@ -27,7 +27,7 @@ public class new_tracing : MonoBehaviour {
 		// it.
 		position = new Vector2[gameObject.transform.childCount];
 		for (int i = 0; i < gameObject.transform.childCount; i++) {
-			position [i] = gameObject.transform.GetChild (i).gameObject.GetComponent<Transform> ().localPosition;
+			position [i] = gameObject.transform.GetChild (i).localPosition;
 
 		}
 		if (count == 0) {
