@@ -161,7 +161,7 @@ public class GetSplashLink : MonoBehaviour {
 		Texture2D texture = new Texture2D (1, 1);
 		WWW www = new WWW (url);
 		yield return www;
-		// A failed download adds no image.
+		// A failed download adds no image, and drops its game's package (the last one added).
 		if(string.IsNullOrEmpty(www.error))
 		{
 			www.LoadImageIntoTexture (texture);
@@ -173,6 +173,8 @@ public class GetSplashLink : MonoBehaviour {
 			{
 				CrossPromotion.cp.RequestInterstitial();
 			}
+		}else{
+			CrossPromotion.interstitialPackages.RemoveAt(CrossPromotion.interstitialPackages.Count - 1);
 		}
 		Debug.Log ("Downloading Image");
 		

@@ -20,7 +20,7 @@ public class HouseAdTests : GameTest
     }
 
     /// <summary>Three games each; the middle one is the running app itself.</summary>
-    private string Serve(bool bannerListReachable = true)
+    private string Serve(bool bannerListReachable = true, bool firstImageReachable = true)
     {
         Application.identifier = "com.example.learning";
         File.WriteAllBytes(Path.Combine(Folder, "red.png"), Convert.FromBase64String(RedPng));
@@ -30,7 +30,7 @@ public class HouseAdTests : GameTest
             ("Game1", "com.example.learning"), ("PortBannerImage1", Url("red.png")), ("landBannerImage1", Url("land-b.png")),
             ("Game2", "com.example.c"), ("PortBannerImage2", Url("blue.png")), ("landBannerImage2", Url("land-c.png")));
         string interstitial = Plist("int.plist", ("Repeat", 2), ("NumberOfGames", 3), ("IntCrossPromoFirst", 1),
-            ("Game0", "com.example.a"), ("PortIntImage0", Url("red.png")), ("landIntImage0", Url("red.png")),
+            ("Game0", "com.example.a"), ("PortIntImage0", Url(firstImageReachable ? "red.png" : "missing.png")), ("landIntImage0", Url("red.png")),
             ("Game1", "com.example.learning"), ("PortIntImage1", Url("red.png")), ("landIntImage1", Url("red.png")),
             ("Game2", "com.example.c"), ("PortIntImage2", Url("blue.png")), ("landIntImage2", Url("blue.png")));
         return Plist("main.plist", ("InterstitialLinks", interstitial), ("BannerLinks", bannerListReachable ? banner : Url("missing.plist")));
@@ -88,6 +88,22 @@ public class HouseAdTests : GameTest
         Assert.False(PlayerPrefs.HasKey("InterstitialLink"));
         UtilityAds.ShowAds();
         Assert.False(promo.InterstitialShowing());
+    }
+
+    [Fact]
+    public void MissingInterstitialImageDropsItsGame_TheNextGamesAdShowsAndOpensItsPage()
+    {
+        CrossPromotion promo = Promo(false);
+        string main = Serve(firstImageReachable: false);
+        Script<GetSplashLink>("Links", g => g.mainPlistUrl = main);
+        EngineHost.Run(0.2f);
+        Assert.Equal(new object[] { "com.example.c" }, CrossPromotion.interstitialPackages.ToArray());
+        Assert.Equal(1, CrossPromotion.totalInterstitialLinks);
+
+        UtilityAds.ShowAds();
+        Assert.Equal(2, promo.interstitialImage.sprite.texture.width);
+        promo.InterstitialClicked();
+        Assert.Equal("market://details?id=com.example.c", Application.OpenedURL);
     }
 
     [Fact]
